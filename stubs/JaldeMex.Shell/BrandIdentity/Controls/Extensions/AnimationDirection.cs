@@ -1,0 +1,7 @@
+// Stand-in for the maker's frameworks: AnimationDirection.
+namespace JaldeMex.BrandIdentity.Controls.Extensions
+{
+    public enum AnimationDirection
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the maker's frameworks: SplashScreen.
+namespace JaldeMex.BrandIdentity.Windows
+{
+    public class SplashScreen
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the maker's frameworks: SECursor.
+namespace JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input
+{
+    public class SECursor
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the rest of the application: UserSettings.
+namespace JaldeMex.Automation.SoMachineBasic.Entities
+{
+    public class UserSettings
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the rest of the application: PasswordType.
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword
+{
+    public enum PasswordType
+    {
+    }
+}

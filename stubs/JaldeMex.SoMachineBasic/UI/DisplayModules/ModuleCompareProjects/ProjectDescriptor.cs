@@ -1,0 +1,7 @@
+// Stand-in for the rest of the application: ProjectDescriptor.
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCompareProjects
+{
+    public class ProjectDescriptor
+    {
+    }
+}

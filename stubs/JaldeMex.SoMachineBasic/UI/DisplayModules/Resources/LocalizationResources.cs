@@ -1,0 +1,7 @@
+// Stand-in for the rest of the application: LocalizationResources.
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources
+{
+    public class LocalizationResources
+    {
+    }
+}
