@@ -66,6 +66,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
 		private bool _showRuntimeCppPopup;
 
+		public App()
+		{
+			GlobalSettings.MainApplicationDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			this.TodoOnInitializeApplicationServices = MainApplication.Main.ApplicationServices.Register;
+		}
+
 		/// Event subscriber to warn the user about an invalid signature during runtime
 		private void DigitalSignatureService_InvalidVerificationResult(object sender, VerificationResultUpdateEventArgs e)
 		{

@@ -10,6 +10,7 @@ using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioningTree.ViewModels;
@@ -37,11 +38,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             // paths are the stacked case labels.
             switch (hardwareTreeItemViewModel.Type)
             {
-                case ModuleHardwareTreeItemType.LogicController:
+                case ModuleHardwareTreeItemType.Cpu:
                     // Looks up the catalogue entry for the project's CPU reference. A CPU for
                     // which IsXintuCpu is false gets its own reference as the key. A CPU for which
                     // it is true gets the generic "Hardware" section.
-                    if (!_catalogueService.GetCatalogueItem(_mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference).IsXintuCpu())
+                    if (!CatalogHelper.IsXintuCpu(_catalogueService.GetCatalogueItem(_mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference)))
                     {
                         return _mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference;
                     }
@@ -69,7 +70,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 // catalogue to a TM2 or TM3 section. A cartridge parent of either kind resolves to
                 // that cartridge's section. Any other parent, or no parent, gets the generic
                 // analog output section.
-                case ModuleHardwareTreeItemType.AnalogOutput:
+                case ModuleHardwareTreeItemType.AnalogOutputChannel:
                     // Root-level items have no parent. This check must come before any Parent
                     // member is read.
                     if (hardwareTreeItemViewModel.Parent != null)
@@ -83,16 +84,16 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                             // TM2 modules get a per-reference section from the helper, while TM3
                             // modules share one fixed section. TM2 is tested first, so an item
                             // that reports both ends up on the TM2 path.
-                            if (parent.IsTM2())
+                            if (CatalogHelper.IsTM2(parent))
                             {
-                                return HelpSubscriptionHelper.GetTm2HelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
+                                return HelpSubscriptionHelper.GetTmHelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                             }
-                            if (parent.IsTM3())
+                            if (CatalogHelper.IsTM3(parent))
                             {
                                 return "HardwareTm3AnalogOutputSection";
                             }
                         }
-                        else if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.CartridgeEthernet)
+                        else if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.ClipCartridgeItem)
                         {
                             return HelpSubscriptionHelper.GetCartridgeSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                         }
@@ -104,19 +105,19 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 // These three input kinds share one mapping. Unlike analog outputs, a cartridge
                 // parent is not looked at here, so an input under a cartridge gets the generic
                 // input section.
-                case ModuleHardwareTreeItemType.AnalogInput:
-                case ModuleHardwareTreeItemType.AnalogInputPotentiometer:
-                case ModuleHardwareTreeItemType.EmbeddedAnalogInput:
+                case ModuleHardwareTreeItemType.AnalogInputChannel:
+                case ModuleHardwareTreeItemType.HssInput:
+                case ModuleHardwareTreeItemType.PulseIn:
                     // The null check comes before the Type read, and the && short-circuit keeps
                     // Parent from being dereferenced when it is null.
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (parent.IsTM2())
+                        if (CatalogHelper.IsTM2(parent))
                         {
-                            return HelpSubscriptionHelper.GetTm2HelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
+                            return HelpSubscriptionHelper.GetTmHelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                         }
-                        if (parent.IsTM3())
+                        if (CatalogHelper.IsTM3(parent))
                         {
                             return "HardwareTm3AnalogInputSection";
                         }
@@ -125,32 +126,32 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
                 // Digital inputs and outputs use fixed TM2 and TM3 section names. The analog cases
                 // instead ask the helper for a per-reference TM2 section.
-                case ModuleHardwareTreeItemType.DigitalInput:
+                case ModuleHardwareTreeItemType.DiscreteInputChannel:
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (parent.IsTM2())
+                        if (CatalogHelper.IsTM2(parent))
                         {
                             return "HardwareTm2DiscretInputsSection";
                         }
-                        if (parent.IsTM3())
+                        if (CatalogHelper.IsTM3(parent))
                         {
                             return "HardwareTm3DiscretInputsSection";
                         }
                     }
                     return "HardwareDiscretInputs";
 
-                case ModuleHardwareTreeItemType.DigitalOutput:
+                case ModuleHardwareTreeItemType.DiscreteOutputChannel:
                     // Uses the fully qualified enum name. It is the same
                     // ModuleHardwareTreeItemType as in the other cases.
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (parent.IsTM2())
+                        if (CatalogHelper.IsTM2(parent))
                         {
                             return "HardwareTm2DiscretOutputsSection";
                         }
-                        if (parent.IsTM3())
+                        if (CatalogHelper.IsTM3(parent))
                         {
                             return "HardwareTm3DiscretOutputsSection";
                         }
@@ -160,23 +161,23 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 case ModuleHardwareTreeItemType.Ethernet:
                     return "Ethernet";
                 
-                case ModuleHardwareTreeItemType.EthernetIPSlave:
+                case ModuleHardwareTreeItemType.EthernetIp:
                     return "EthernetIp";
                 
                 case ModuleHardwareTreeItemType.HighSpeedCounter:
                     return "HardwareHighSeedCounter";
                 
                 // The enum member name is used exactly as declared.
-                case ModuleHardwareTreeItemType.PowerAndzConsumption:
+                case ModuleHardwareTreeItemType.AnalogInputValues:
                     return "ConsumptionInfos";
                 
                 // A Modbus node is looked up two levels up, at its grandparent. When that
                 // grandparent is a cartridge of either kind, the cartridge's section applies. Both
                 // Parent and Parent.Parent are null-checked before Type is read.
-                case ModuleHardwareTreeItemType.Modbus:
+                case ModuleHardwareTreeItemType.SerialLine:
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Parent != null)
                     {
-                        if (hardwareTreeItemViewModel.Parent.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Parent.Type == ModuleHardwareTreeItemType.CartridgeEthernet)
+                        if (hardwareTreeItemViewModel.Parent.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Parent.Type == ModuleHardwareTreeItemType.ClipCartridgeItem)
                         {
                             return HelpSubscriptionHelper.GetCartridgeSection(hardwareTreeItemViewModel.Parent.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                         }
@@ -184,15 +185,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // Used when there is no grandparent or when the grandparent is not a
                     // cartridge.
                     return "Modbus";
-                case ModuleHardwareTreeItemType.PulseTrainOutput:
+                case ModuleHardwareTreeItemType.PulseOut:
                     return "HardwarePulseTrainOutput";
 
                 // A serial line directly under a cartridge uses that cartridge's section.
                 // Elsewhere it uses the generic serial line section.
-                case ModuleHardwareTreeItemType.SerialLine:
+                case ModuleHardwareTreeItemType.SerialPort:
                     if (hardwareTreeItemViewModel.Parent != null)
                     {
-                        if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.CartridgeEthernet)
+                        if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.ClipCartridgeItem)
                         {
                             return HelpSubscriptionHelper.GetCartridgeSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                         }
@@ -203,15 +204,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 // matches what GetCartridgeSection is given for its child nodes, but there it goes
                 // through the helper and here it does not.
                 case ModuleHardwareTreeItemType.Cartridge:
-                case ModuleHardwareTreeItemType.CartridgeEthernet:
+                case ModuleHardwareTreeItemType.ClipCartridgeItem:
                     return hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference;
                 
                 // A Pto outside a cartridge returns an empty string, not a generic section. This
                 // differs from PulseTrainOutput, which always maps to a fixed section.
-                case ModuleHardwareTreeItemType.Pto:
+                case ModuleHardwareTreeItemType.VisualizationDevice:
                                     if (hardwareTreeItemViewModel.Parent != null)
                                     {
-                                        if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.CartridgeEthernet)
+                                        if (hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Cartridge || hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.ClipCartridgeItem)
                                         {
                                             return HelpSubscriptionHelper.GetCartridgeSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                                         }
@@ -270,7 +271,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
                 case ProgramTreeItemType.Counter:
                     return "Counter";
-                 case ProgramTreeItemType.CrossReferences:
+                 case ProgramTreeItemType.CrossRef:
                     return "CrossReferences";
                     
                 case ProgramTreeItemType.DebugInformation:
@@ -473,7 +474,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             // string.
             switch (propertiesTreeItemViewModel.Type)
             {
-                case Automation.SoMachineBasic.UI.DisplayModules.Events.Properties.PropertiesTreeItemType.Cyber:
+                case Automation.SoMachineBasic.UI.DisplayModules.Events.Properties.PropertiesTreeItemType.PropertyApplicationProtection:
                     return "ApplicationProtection";
                     
                 // The Product item is mapped to the "Company" section key.
@@ -483,7 +484,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 case Automation.SoMachineBasic.UI.DisplayModules.Events.Properties.PropertiesTreeItemType.ProjetInformation:
                     return "ProjetInformation";
                     
-                case Automation.SoMachineBasic.UI.DisplayModules.Events.Properties.PropertiesTreeItemType.ProjetProtection:
+                case Automation.SoMachineBasic.UI.DisplayModules.Events.Properties.PropertiesTreeItemType.PropertyProjectProtectionSettings:
                     return "ProjetProtection";
                     
                 // The start page is keyed as "FrontPage".

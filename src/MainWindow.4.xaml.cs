@@ -11,18 +11,16 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissionin
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Extensions;
-using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-using JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Behaviors;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioning.Connection;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleDisplayWorkspace;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramTree.ProgramTreeView;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
@@ -62,12 +60,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // path; without one the file at that path is opened.
                     if (!string.IsNullOrEmpty(GlobalSettings.DeviceType))
                     {
-                        var result = _mainPresenter.NewProject(GlobalSettings.DeviceType, fileInfo, true);
+                        var result = _mainPresenter.NewProject(GlobalSettings.DeviceType, fileInfo, true, false);
                         _gatewayDuplexCallBack.NotifyCreateProjectResult(result, fileInfo.FullName, GlobalSettings.DeviceType);
-                        // The path is kept only when the result is NoPlcInProject; any other
+                        // The path is kept only when the result is ProjectFoundAndSameDeviceFound; any other
                         // result clears it, which also decides below whether the start page is
                         // hidden.
-                        if(result!=FoundDeviceStatus.NoPlcInProject)
+                        if(result!=FoundDeviceStatus.ProjectFoundAndSameDeviceFound)
                             GlobalSettings.FileFullPath = string.Empty;
                     }
                     else
@@ -79,7 +77,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                         _gatewayDuplexCallBack.NotifyOpenProjectResult(result2, fileInfo.FullName, ((DeviceObject)SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu).Reference);
                         // Clearing the path on failure leaves only the launcher id to hide the
                         // start page.
-                        if (result2 != OpenFileResult.Succeeded)
+                        if (result2 != OpenFileResult.Successful)
                             GlobalSettings.FileFullPath = string.Empty;                        
                     }
                 }
@@ -91,8 +89,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             else if (!string.IsNullOrEmpty(GlobalSettings.FileFullPath))
             {
                 var fileInfo = new FileInfo(GlobalSettings.FileFullPath);
-                var result = _mainPresenter.OpenFile(fileInfo);
-                if (result != OpenFileResult.Succeeded)
+                var result = _mainPresenter.OpenFile(fileInfo, false);
+                if (result != OpenFileResult.Successful)
                     GlobalSettings.FileFullPath = string.Empty;
             }
             // The start page is hidden whenever the launcher started the window or a file is still
@@ -214,13 +212,13 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 }
             // Status icons are added to the visual tab items, so this needs the task selector's
             // item containers to exist already, which is why it runs in Loaded.
-            var listBoxItems = TreeHelper.FindVisualChildren<ListBoxItem>(taskSelector);
+            var listBoxItems = TreeHelper.FindVisualChildren<TabItem>(taskSelector);
             foreach (var taskItem in listBoxItems)
             {
                 var taskItemViewModel = taskItem.DataContext as TaskViewModel;
                 if (taskItemViewModel != null)
                 {
-                    var dockPanel = TreeHelper.FindVisualChild<DockPanel>(taskItem);
+                    var dockPanel = TreeHelper.FindVisualChild<Grid>(taskItem);
                     if (dockPanel != null)
                     {
                         // Tasks are matched by id; a tab whose id matches none of these gets no
@@ -237,7 +235,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                         }
                         else if (taskItemViewModel.Id == PropertiesTaskId)
                         {
-                            var propertiesLockerIcon = new PropertiesLockerIcon { DataContext = _mainPresenter };
+                            var propertiesLockerIcon = new PropertiesTabStatusIcon { DataContext = _mainPresenter };
                             dockPanel.Children.Add(propertiesLockerIcon);
                         }
                         else if (taskItemViewModel.Id == DisplayTaskId)
@@ -396,14 +394,14 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     programWorkspaceView.Presenter.IsActive = true;
                     // Passing null resets the workspace view model to match no particular selected
                     // type.
-                    programWorkspaceView.Presenter.UpdateViewModelAccordingToSelectedType(null);
+                    programWorkspaceView.Presenter.UpdateViewModelAccordingToSelectedType();
                     programWorkspaceView.Presenter.PropertyChanged += PresenterOnPropertyChanged;
 
                 }
                 else if (moduleCommissioningView != null)
                     WatchListHelper.Instance.MonitorTab(ApplicationTab.Commissioning, false);
                 else if (moduleEditorView != null)
-                    WatchListHelper.Instance.MonitorTab(ApplicationTab.Mapping, false);
+                    WatchListHelper.Instance.MonitorTab(ApplicationTab.Hardware, false);
                 else if (modulepropertiesView != null)
                     WatchListHelper.Instance.MonitorTab(ApplicationTab.Properties, false);
                 else if (moduleDisplayView != null)
@@ -431,7 +429,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             }
         }
 
-        private void OnTextBoxEditionChanging(object sender, TextBoxEditionModeEventArgs e)
+        private void OnTextBoxEditionChanging(object sender, UI.Controls.TextBoxEditionModeEventArgs e)
         {
             // This handler may run before the presenter is set, so the null check guards it.
             if (_mainPresenter != null)

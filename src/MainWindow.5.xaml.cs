@@ -7,7 +7,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 	using System.Windows;
 	using System.Windows.Input;
 
-	using JaldeMex.Automation.SoMachineBasic.Business.Controllers;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
 	using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.StartPageCommissioning;
@@ -15,7 +14,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 	using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
 	using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 	using JaldeMex.Automation.SoMachineBasic.UI.Controls;
-	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
+	using JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor;
 	using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
@@ -55,7 +54,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			CommandBindings.Add(new CommandBinding(ApplicationCommands.New, _mainPresenter.NewExecute, _mainPresenter.NewCanExecute));
 			CommandBindings.Add(new CommandBinding(ApplicationCommands.Open, _mainPresenter.OpenExecute, _mainPresenter.OpenCanExecute));
 
-			CommandBindings.Add(new CommandBinding(SettingsCommand, _mainPresenter.SettingsExecute, _mainPresenter.SettingsCanExecute));
+			CommandBindings.Add(new CommandBinding(SettingsCommand, (s, e) => DisplaySettings(), (s, e) => e.CanExecute = !_mainPresenter.ApplicationContext.IsConnected));
 
 			CommandBindings.Add(new CommandBinding(ApplicationCommands.Copy, _mainPresenter.CopyExecute, _mainPresenter.CopyCanExecute));
 			CommandBindings.Add(new CommandBinding(ApplicationCommands.Cut, _mainPresenter.CutExecute, _mainPresenter.CutCanExecute));
@@ -81,8 +80,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			// Add keyboard bindings
             InputBindings.Add(new KeyBinding(ApplicationCommands.Close, Key.F4, ModifierKeys.Alt));
 			InputBindings.Add(new KeyBinding(ApplicationCommands.Close, Key.Q, ModifierKeys.Control));
-			InputBindings.Add(new KeyBinding(_mainPresenter.SwitchToLeftTabCommand, Key.Left, ModifierKeys.Alt));
-			InputBindings.Add(new KeyBinding(_mainPresenter.SwitchToRightTabCommand, Key.Right, ModifierKeys.Alt));
+			InputBindings.Add(new KeyBinding(new RelayCommand(NavigateToLeftTab), Key.Left, ModifierKeys.Alt));
+			InputBindings.Add(new KeyBinding(new RelayCommand(NavigateToRightTab), Key.Right, ModifierKeys.Alt));
 
 			InputBindings.Add(new KeyBinding(_mainPresenter.CallConnectAndCompileCommand, Key.G, ModifierKeys.Control));
 			InputBindings.Add(new KeyBinding(_mainPresenter.CallDisconnectCommand, Key.H, ModifierKeys.Control));
@@ -194,11 +193,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 							// set layout for each view
 							foreach (var view in task.AvailableViews)
 							{
-								// A view recorded as Unloaded is brought back Docked, so a saved
+								// A view recorded as Restoring is brought back Docked, so a saved
 								// layout cannot leave a view unreachable. Position and size are
 								// still taken from the saved layout.
 								ItemState itemState = viewLayout.GetState(view);
-								if (itemState == ItemState.Unloaded)
+								if (itemState == ItemState.Restoring)
 								{
 									itemState = ItemState.Docked;
 								}
@@ -252,12 +251,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 				CheckFileExists = true,
 				CheckPathExists = true,
 				Multiselect = false,
-				Filter = LocalizationResources.AllTypes + LocalizationResources.AllProjectExtensionFilter + "|" +
-							LocalizationResources.FilterProject + LocalizationResources.ProjectExtensionFilter + "|" +
-							LocalizationResources.FilterSampleProject + LocalizationResources.ProjectSampleExtensionFilter + "|" +
-							LocalizationResources.TwidoFilterOldProject + LocalizationResources.TwidoProjectExtensionFilter + "|" +
-							LocalizationResources.TwidoXarFilterOldProject + LocalizationResources.TwidoXarProjectExtensionFilter + "|" +
-							LocalizationResources.TwidoSoftFilterOldProject + LocalizationResources.TwidoSoftProjectExtensionFilter
+				Filter = LocalizationResources.AllTypes + FileTypeSeparator + "*.smbp;*.smbe;*.twd;*.xpr;*.xar" + "|" +
+							LocalizationResources.FilterProject + FileTypeSeparator + "*.smbp" + "|" +
+							LocalizationResources.FilterSampleProject + FileTypeSeparator + "*.smbe" + "|" +
+							LocalizationResources.TwidoFilterOldProject + FileTypeSeparator + "*.xpr" + "|" +
+							LocalizationResources.TwidoXarFilterOldProject + FileTypeSeparator + "*.xar" + "|" +
+							LocalizationResources.TwidoSoftFilterOldProject + FileTypeSeparator + "*.twd"
 			};
 
 			var result = FileDialog.ShowDialog();
@@ -282,7 +281,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 				CheckFileExists = false,
 				CheckPathExists = true,
 				FileName = _mainPresenter.CurrentProject.Name,
-				Filter = LocalizationResources.FilterProject + LocalizationResources.ProjectExtensionFilter
+				Filter = LocalizationResources.FilterProject + FileTypeSeparator + "*.smbp"
 			};
 
 			var result = FileDialog.ShowDialog();
@@ -327,8 +326,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 				CheckFileExists = false,
 				CheckPathExists = true,
 				FileName = _mainPresenter.CurrentProject.Name,
-				Filter = LocalizationResources.FilterSampleProject + LocalizationResources.ProjectSampleExtensionFilter,
-				InitialDirectory = ApplicationPathHelper.GetUserSamplesPath(),
+				Filter = LocalizationResources.FilterSampleProject + FileTypeSeparator + "*.smbe",
+				InitialDirectory = ApplicationPathHelper.GetUserTemplatesPath(),
 			};
 
 			var result = FileDialog.ShowDialog();
@@ -401,7 +400,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			return null;
 		}
 
-		public void ExitApplication()
+		public void ExitApplication(bool closeByExternalApplication = false)
 		{
 			if (GlobalSettings.SoMachineOneLauncherId != Guid.Empty)
 			{
@@ -429,12 +428,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			};
 
 			popupWindow.PopupContent = new SystemSettingsView(popupWindow);
-			var helpHelper = new HelpSubscriptionHelper(popupWindow);
-			helpHelper.SubscribeF1ToHelp();
+			HelpSubscriptionHelper.SubscribeF1ToHelp(popupWindow);
 			// F1 inside the popup opens help in the "SystemSettings" section; tree view items are
 			// resolved through TreeViewTarget.
 			HelpProperty.SetSectionId(popupWindow, "SystemSettings");
-			helpHelper.RegisterType(typeof(System.Windows.Controls.TreeViewItem), TreeViewTarget);
+			HelpSubscriptionHelper.RegisterType(typeof(System.Windows.Controls.TreeViewItem), TreeViewTarget);
 
 			// ShowDialog blocks until the settings window closes.
 			popupWindow.ShowDialog();
@@ -467,7 +465,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 		public QuestionResponses Ask(string message, string title, InformationLevel level, QuestionResponses possibleResponses)
 		{
 			// Any possibleResponses other than YesNo shows OK and Cancel buttons.
-			DialogButtonResult answer = MessageDialogBox.ShowDialog(title, message, string.Empty, DialogIcon.Question, possibleResponses == QuestionResponses.YesNo ? DialogButtons.YESNO : DialogButtons.OKCANCEL);
+			DialogButtonResult answer = MessageDialogBox.ShowDialog(title, message, string.Empty, DialogIcon.Question, possibleResponses == (QuestionResponses.Yes | QuestionResponses.No) ? DialogButtons.YESNO : DialogButtons.OKCANCEL);
 			this.Focus();
 
 			if (answer == DialogButtonResult.ButtonYes)
@@ -494,16 +492,17 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			return taskSelector.TaskSelected.Id;
 		}
 
-		public void SetUserTask(String userTaskId)
+		public bool SetUserTask(String userTaskId)
 		{
 			// Unknown task ids are ignored and the selection stays as it is.
 			if (this.UserTaskManager.ContainsTask(userTaskId))
 			{
 				taskSelector.SelectTask(this.UserTaskManager.GetTask(userTaskId));
 			}
+			return this.UserTaskManager.ContainsTask(userTaskId);
 		}
 
-		public void NavigateToHardwareConfigrationTab()
+		public bool NavigateToHardwareConfigurationTab()
 		{
 			// The hardware configuration task is taken to be at index 1 of the task list. With
 			// fewer than two tasks nothing happens.
@@ -511,6 +510,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			{
 				taskSelector.SelectTask(this.UserTaskManager.Tasks[1]);
 			}
+			return this.UserTaskManager.Tasks.Count > 1;
 		}
 		#endregion IMainView Members
 	}

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.StartPageCommissioning;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioningTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleDisplayWorkspace.Enum;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace.Mapping;
@@ -19,7 +18,7 @@ using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
 using JaldeMex.Automation.SoMachineBasic.Business.Services;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
-using JaldeMex.Automation.SoMachineBasic.Entities.ProjectProperties;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword;
 using JaldeMex.Automation.SoMachineBasic.Registration.SeRegistration;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Commissioning;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioningTree;
@@ -34,9 +33,9 @@ using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Display;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties.Views;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleUserAccessManagement;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
-using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Events.HardwareTree;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
 using JaldeMex.CustomerSoftware.Pace.Shell.Controls;
@@ -45,6 +44,11 @@ using JaldeMex.CustomerSoftware.Pace.Shell.Model;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.Input;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCompareProjects;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModulePropertiesTree;
 
 namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 {
@@ -60,9 +64,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
         #region IMainView
 
-        public void NavigateToConfigErrorWindow()
+        public bool NavigateToConfigErrorWindow()
         {
-            NavigateToHardwareConfigrationTab();
+            NavigateToHardwareConfigurationTab();
 
             // Tasks are addressed by fixed position: 1 is hardware, 2 is programming, 3 is
             // display, and 4 is commissioning. Reordering the task list would break every
@@ -78,16 +82,17 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // selects the controller node.
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs
                     {
-                        Type = ModuleHardwareTreeItemType.Controller,
+                        Type = ModuleHardwareTreeItemType.None,
                         Device = null
                     });
                 }
             }
+            return true;
         }
 
-        public void NavigateToConfigSerialLineWindow()
+        public bool NavigateToConfigSerialLineWindow()
         {
-            NavigateToHardwareConfigrationTab();
+            NavigateToHardwareConfigurationTab();
 
             var targetView = UserTaskManager.Tasks[1].AvailableViews.FirstOrDefault(v => v.Id == "hardwareDataView");
             if(targetView != null && targetView.Module != null)
@@ -99,15 +104,16 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // by type and port number.
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs
                     {
-                        Type = ModuleHardwareTreeItemType.SerialLine,
+                        Type = ModuleHardwareTreeItemType.SerialPort,
                         Device = null,
                         SerialLinePortNumber = 1
                     });
                 }
             }
+            return true;
         }
 
-        public void NavigateToSoftwareConfigrationTab()
+        public bool NavigateToSoftwareConfigrationTab()
         {
             // Guards against task lists that are too short. The error and search methods still
             // index Tasks[2] directly after this call.
@@ -115,17 +121,19 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             {
                 taskSelector.SelectTask(UserTaskManager.Tasks[2]);
             }
+            return UserTaskManager.Tasks.Count > 2;
         }
 
-        public void NavigateToDisplayTab()
+        public bool NavigateToDisplayTab()
         {
             if(UserTaskManager.Tasks.Count > 3)
             {
                 taskSelector.SelectTask(UserTaskManager.Tasks[3]);
             }
+            return UserTaskManager.Tasks.Count > 3;
         }
 
-        public void NavigateToSoftwareErrorWindow()
+        public bool NavigateToSoftwareErrorWindow()
         {
             NavigateToSoftwareConfigrationTab();
 
@@ -135,17 +143,18 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 var treeView = targetView.Module as ModuleProgramDataTreeView;
                 if(treeView != null && treeView.Presenter != null)
                 {
-                    treeView.Presenter.TabItemType = TabItemTypeEnum.ControllerApplication;
+                    treeView.Presenter.TabItemType = TabItemTypeEnum.Operation;
                     treeView.Presenter.SelectedToolboxItem = treeView.Presenter.ToolboxItemsList.FirstOrDefault(
-                        item => item.Type == ProgramTreeItemType.ErrorList);
+                        item => item.Type == ProgramTreeItemType.ReportData);
                     // FirstOrDefault may return null here if the list has no ErrorList item. In
                     // that case, setting IsSelected throws.
                     treeView.Presenter.SelectedToolboxItem.IsSelected = true;
                 }
             }
+            return true;
         }
 
-        public void NavigateToDisplayErrorWindow()
+        public bool NavigateToDisplayErrorWindow()
         {
             NavigateToDisplayTab();
 
@@ -157,13 +166,14 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 {
                     // Requests selection of the controller-owned page list, which is where display
                     // errors are shown.
-                    var eventArgs = new SelectedPageChangeEventArgs(ApplicationOwnerType.Controller);
+                    var eventArgs = new SelectedPageChangeEventArgs(ApplicationOwnerType.PageError);
                     PresenterHelper.Publish<SelectedPageChangeEvent, SelectedPageChangeEventArgs>(eventArgs);
                 }
             }
+            return true;
         }
 
-        public void NavigateToSoftwareManagementLevelWindow()
+        public bool NavigateToSoftwareManagementLevelWindow()
         {
            NavigateToSoftwareConfigrationTab();
 
@@ -173,25 +183,27 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 var treeView = targetView.Module as ModuleProgramDataTreeView;
                 if(treeView != null && treeView.Presenter != null)
                 {
-                    treeView.Presenter.TabItemType = TabItemTypeEnum.ManagementLevel;
+                    treeView.Presenter.TabItemType = TabItemTypeEnum.Management;
                     treeView.Presenter.SelectedApplicationItem = treeView.Presenter.ApplicationItemsList.FirstOrDefault(
-                        item => item.Type == ProgramTreeItemType.ActiveManagementLevel);
+                        item => item.Type == ProgramTreeItemType.TaskSettings);
                     // The management-level item must already be in ApplicationItemsList for the
                     // selection to take.
                     treeView.Presenter.SelectedApplicationItem.IsSelected = true;
                 }
             }
+            return true;
         }
 
-        public void NavigateToCommissioningWindow()
+        public bool NavigateToCommissioningWindow()
         {
             if(UserTaskManager.Tasks.Count > 4)
             {
                 taskSelector.SelectTask(UserTaskManager.Tasks[4]);
             }
+            return UserTaskManager.Tasks.Count > 4;
         }
 
-        public void NavigateToConnectionView()
+        public bool NavigateToConnectionView()
         {
             NavigateToCommissioningWindow();
 
@@ -201,20 +213,21 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 var treeView = targetView.Module as ModuleCommissioningTreeView;
                 if(treeView != null && treeView.Presenter != null)
                 {
-                    var parentItem = treeView.Presenter.ItemsList.FirstOrDefault(i => i.Type == CommissioningTreeItemType.Connection);
+                    var parentItem = treeView.Presenter.ItemsList.FirstOrDefault(i => i.Type == CommissioningTreeItemType.Root);
                     if (parentItem != null)
                     {
                         // Picks the single PLC connection under the Connection group. The group's
                         // own node is never selected.
                         treeView.Presenter.SelectedItem = parentItem.Children.FirstOrDefault(
-                            child => child.Type == CommissioningTreeItemType.SinglePLCConnection);
+                            child => child.Type == CommissioningTreeItemType.Connect);
                         treeView.Presenter.SelectedItem.IsSelected = true;
                     }
                 }
             }
+            return true;
         }
 
-        public void NavigateToSearchWindow()
+        public bool NavigateToSearchWindow()
         {
             NavigateToSoftwareConfigrationTab();
 
@@ -224,22 +237,23 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 var treeView = targetView.Module as ModuleProgramDataTreeView;
                 if(treeView != null && treeView.Presenter != null)
                 {
-                    ProgramTreeSelectionChangeEventArgs s = new ProgramTreeSelectionChangeEventArgs() { ProgramTreeItemType = ProgramTreeItemType.SearchWindow };
+                    ProgramTreeSelectionChangeEventArgs s = new ProgramTreeSelectionChangeEventArgs() { ProgramTreeItemType = ProgramTreeItemType.CrossRef };
                     PresenterHelper.Publish<ProgramWorkspaceViewChangedEvent, ProgramTreeSelectionChangeEventArgs>(s);
                 }
             }
+            return true;
         }
 
-        public void NavigateToTraceView()
+        public bool NavigateToTraceView()
         {
             // Opens the trace view from every program workspace view in the programming task,
             // without switching to that tab first.
             foreach (var targetView in UserTaskManager.Tasks[2].AvailableViews)
             {
-                var treeView = targetView.Module as ModuleProgramWorkspaceView;
+                var treeView = targetView.Module as ModuleProgramDataTreeView;
                 if (treeView != null)
                 {
-                    var presenter = treeView.DataContext as ProgramWorkspacePresenter;
+                    var presenter = treeView.DataContext as ProgramTreePresenter;
                     if (presenter != null)
                     {
                         presenter.OpenTraceView();
@@ -247,9 +261,10 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 }
 
             }           
+            return true;
         }
 
-        public void NavigateToLeftTab()
+        public void NavigateToLeftTab(object obj)
         {
             // If the selected task is not in the list, IndexOf returns -1, so moving left does
             // nothing and moving right selects task 0.
@@ -266,7 +281,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             }
         }
 
-        public void NavigateToRightTab()
+        public void NavigateToRightTab(object obj)
         {
             int tabIndex = UserTaskManager.Tasks.IndexOf(taskSelector.TaskSelected);
 
@@ -292,6 +307,113 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     displayModuleTaskViewModel.IsDisplayed = isShowed;
                 }
             }
+        }
+
+        public string ContactLink
+        {
+            get
+            {
+                var cultureInfo = SoMachineBasicContext.Instance.ApplicationContext.ApplicationCulture;
+                return LanguageHelper.GetLanguage(cultureInfo.Name).Contact;
+            }
+        }
+
+        public void UpdateTaskSelectorItem(bool areItemsShowed, bool isXintuCpu)
+        {
+            // The hardware and program tabs follow areItemsShowed; the display tab also hides for
+            // a Xintu controller.
+            foreach (var tabItem in TreeHelper.FindVisualChildren<TabItem>(taskSelector))
+            {
+                var taskViewModel = tabItem.DataContext as TaskViewModel;
+                if (taskViewModel == null)
+                {
+                    continue;
+                }
+
+                if (taskViewModel.Id == HardwareTaskId || taskViewModel.Id == ProgramTaskId)
+                {
+                    tabItem.IsEnabled = areItemsShowed;
+                }
+                else if (taskViewModel.Id == DisplayTaskId)
+                {
+                    tabItem.Visibility = isXintuCpu ? Visibility.Collapsed : Visibility.Visible;
+                    tabItem.IsEnabled = areItemsShowed;
+                }
+            }
+
+            // With the tabs disabled, the properties tab is selected so no disabled tab stays
+            // selected.
+            if (!areItemsShowed)
+            {
+                SetUserTask(PropertiesTaskId);
+            }
+        }
+
+        public bool NavigateToEthernetConfigurationView()
+        {
+            if (!NavigateToHardwareConfigurationTab())
+            {
+                return false;
+            }
+
+            var targetView = UserTaskManager.Tasks[1].AvailableViews.FirstOrDefault(v => v.Id == "hardwareDataView");
+            if (targetView != null && targetView.Module != null)
+            {
+                var treeView = targetView.Module as ModuleHardwareTree;
+                if (treeView != null && treeView.Presenter != null)
+                {
+                    PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs
+                    {
+                        Type = ModuleHardwareTreeItemType.Ethernet,
+                        Device = null
+                    });
+                }
+            }
+            return true;
+        }
+
+        public bool NavigateToGlobalPropertiesConfigurationTab()
+        {
+            return SetUserTask(PropertiesTaskId);
+        }
+
+        public bool NavigateToProjectProtectionView()
+        {
+            return NavigateToGlobalProperties(PropertiesTreeItemType.PropertyProjectProtectionSettings);
+        }
+
+        public bool NavigateToApplicationProtectionView()
+        {
+            return NavigateToGlobalProperties(PropertiesTreeItemType.PropertyApplicationProtection);
+        }
+
+        /// <summary>
+        /// Selects the properties tab, then the given item of its tree. The properties task is at
+        /// index 0.
+        /// </summary>
+        private bool NavigateToGlobalProperties(PropertiesTreeItemType type)
+        {
+            if (!NavigateToGlobalPropertiesConfigurationTab())
+            {
+                return false;
+            }
+
+            var targetView = UserTaskManager.Tasks[0].AvailableViews.FirstOrDefault(v => v.Id == "propertiesTreeView");
+            if (targetView != null && targetView.Module != null)
+            {
+                var treeView = targetView.Module as ModulePropertiesTreeView;
+                if (treeView != null && treeView.Presenter != null)
+                {
+                    var eventArgs = new PropertiesTreeSelectionChangeEventArgs { PropertiesTreeItemType = type };
+                    PresenterHelper.Publish<PropertiesTreeSelectionChangeEvent, PropertiesTreeSelectionChangeEventArgs>(eventArgs);
+                }
+            }
+            return true;
+        }
+
+        public void DisplayProjectAndFileDifferences(ProjectDescriptor project1, ProjectDescriptor project2)
+        {
+            CompareProjectsView.ShowComparison(project1, "Project", project2, "File");
         }
 
         #endregion
@@ -368,7 +490,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     LocalizationResources.msgExcRegistration,
                     String.Empty,
                     DialogIcon.Error,
-                    DialogButtons.Ok);
+                    DialogButtons.OK);
                 return;
             }
 
@@ -379,45 +501,20 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         }
 
         /// <summary>
-        /// Shares its dialog setup with AskPassword but binds TwidoPasswordLockPresenter. Returns
-        /// true only when the view reports itself unlocked after the modal dialog closes.
+        /// Shares its dialog with AskPassword, for the password of an imported Twido project. Returns
+        /// true only when verifyPassword accepts the entered password before the dialog closes.
         /// </summary>
-        public bool AskTwidoPassword(ProjectProtection protection)
+        public bool AskTwidoPassword(PasswordType type, Func<string, bool> verifyPassword)
         {
             // The override cursor is cleared while the modal dialog is open, so a busy cursor does
             // not hide input, and it is restored afterwards.
             Cursor tmpCursor = SECursor.OverrideCursor;
             SECursor.OverrideCursor = null;
 
-            var dialog = new PopupWindows
-            {
-                Owner = Application.Current.MainWindow,
-                WindowStyle = WindowStyle.None,
-                Height = 300,
-                Width = 500,
-
-                ResizeMode = ResizeMode.NoResize,
-                WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Title = LocalizationResources.lblEnterProjectPasswordTitle
-            };
-
-            var passwordView = new PasswordView
-            {
-                PopupContainer = dialog,
-                Protection = protection
-            };
-
-            var passwordLockPresenter = new TwidoPasswordLockPresenter { AttachedView = passwordView };
-            passwordView.DataContext = passwordLockPresenter;
-
-            dialog.PopupContent = passwordView;
-
-            HelpSubscriptionHelper helpSubscriptionHelper = new HelpSubscriptionHelper(dialog);
-            helpSubscriptionHelper.SubscribeF1ToHelp();
-            dialog.ShowDialog();
+            var unlocked = PasswordView.AskPassword(type, verifyPassword);
             SECursor.OverrideCursor = tmpCursor;
 
-            if (passwordView.Unlocked)
+            if (unlocked)
             {
                 return true;
             }
@@ -425,44 +522,18 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         }
 
         /// <summary>
-        /// Same flow as AskTwidoPassword, using PasswordLockPresenter to check the entered
+        /// Same flow as AskTwidoPassword, using verifyPassword to check the entered
         /// password.
         /// </summary>
-        public bool AskPassword(ProjectProtection protection)
+        public bool AskPassword(PasswordType type, Func<string, bool> verifyPassword)
         {
             Cursor tmpCursor = SECursor.OverrideCursor;
             SECursor.OverrideCursor = null;
 
-            var dialog = new PopupWindows
-            {
-                Owner = Application.Current.MainWindow,
-                WindowStyle = WindowStyle.None,
-                Height = 300,
-                Width = 500,
-
-                ResizeMode = ResizeMode.NoResize,
-                WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Title = LocalizationResources.lblEnterProjectPasswordTitle
-            };
-
-            var passwordView = new PasswordView
-            {
-                PopupContainer = dialog,
-                Protection = protection
-            };
-
-            var passwordLockPresenter = new PasswordLockPresenter { AttachedView = passwordView };
-            passwordView.DataContext = passwordLockPresenter;
-
-            dialog.PopupContent = passwordView;
-
-            HelpSubscriptionHelper helpSubscriptionHelper = new HelpSubscriptionHelper(dialog);
-            helpSubscriptionHelper.SubscribeF1ToHelp();
-            dialog.ShowDialog();
-
+            var unlocked = PasswordView.AskPassword(type, verifyPassword);
             SECursor.OverrideCursor = tmpCursor;
 
-            if (passwordView.Unlocked)
+            if (unlocked)
             {
                 return true;
             }

@@ -10,36 +10,23 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Practices.ServiceLocation;
-using JaldeMex.Automation.SoMachineBasic.Business.Configuration;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.BaseControllers;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.CommonView;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Elements.Programs;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.StartPageCommissioning;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleSettings;
-using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleWizard;
 using JaldeMex.Automation.SoMachineBasic.Business.ProjectManagement.Twido.Macros;
 using JaldeMex.Automation.SoMachineBasic.Business.Services.DragAndDrop;
-using JaldeMex.Automation.SoMachineBasic.Common;
-using JaldeMex.Automation.SoMachineBasic.CommonHelper.Properties;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.AttachedProperties;
+using JaldeMex.Automation.SoMachineBasic.UI.Controls.AttachedProperties;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleArchitecture.AddModules;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport.View;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleSettings;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleWizard;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SearchView;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Services;
-using JaldeMex.Automation.SoMachineBasic.UI.Operations.Helpers;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
-using JaldeMex.CustomerSoftware.Pace.Shell.Commands;
 using JaldeMex.CustomerSoftware.Pace.Shell.Controls;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
+using CommonResources = JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
 
 namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 {
@@ -228,8 +215,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         {
             // Each flag is tested on its own, so a value with both Communication and Drive set
             // shows both checkboxes.
-            var communicationTypeDetected = ((detectedTypes & MacroConversionFlag.Communication) == MacroConversionFlag.Communication);
-            var driveTypeDetected = ((detectedTypes & MacroConversionFlag.Drive) == MacroConversionFlag.Drive);
+            var communicationTypeDetected = ((detectedTypes & MacroConversionFlag.TypeRs) == MacroConversionFlag.TypeRs);
+            var driveTypeDetected = ((detectedTypes & MacroConversionFlag.TypeTx1) == MacroConversionFlag.TypeTx1);
 
             // The result starts at None. A type is only added back when it was detected and its
             // box was left checked, so the method never returns a type that was not passed in.
@@ -299,31 +286,22 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             contentGrid.Children.Add(textContent);
             contentGrid.Children.Add(panelTypes);
 
-            var messageBox = new DialogInformation
-            {
-                Title = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.dlgQuestionTitle,
-                CustomContent = contentGrid,
-            };
-
             // OK is the only button. The choice is expressed only through the checkboxes, never
             // through the dialog result.
-            messageBox.AddButtonItem(new JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.DialogButtonItem()
-            {
-                Caption = JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.lblOk,
-                Result = JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.DialogButtonResult.OK
-            });
             // ShowDialog blocks until the dialog closes, so the checkbox states read below are the
             // final ones.
-            JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.MessageDialogBox.ShowDialog(Application.Current.MainWindow, messageBox);
+            JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox.MessageDialogBox.ShowDialog(
+                JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources.LocalizationResources.dlgQuestionTitle,
+                contentGrid, string.Empty, DialogIcon.None, DialogButtons.OK, Application.Current.MainWindow);
 
             // IsChecked is a nullable bool. A null (indeterminate) state counts as not selected.
             if (communicationTypeDetected && checkBoxCom.IsChecked != null && checkBoxCom.IsChecked.Value)
             {
-                types |= MacroConversionFlag.Communication;                
+                types |= MacroConversionFlag.TypeRs;                
             }
             if (driveTypeDetected && checkBoxDrv.IsChecked != null && checkBoxDrv.IsChecked.Value)
             {
-                types |= MacroConversionFlag.Drive;                
+                types |= MacroConversionFlag.TypeTx1;                
             }
 
             return types;
@@ -388,7 +366,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                         MinHeight = 300,
                         MinWidth = 300,
                     };
-                new HelpSubscriptionHelper(subWindow).SubscribeF1ToHelp();
+                HelpSubscriptionHelper.SubscribeF1ToHelp(subWindow);
                 HelpProperty.SetSectionId(subWindow, "ReportSettings");
                 subWindow.ShowDialog();
                 subWindow.PopupContent = null;
@@ -453,12 +431,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
             // Every component inside print assistant is detailed for help subscription
             // 1) The help subscription is called on a new instance of popup window
-            var helpSubscriptionHelper = new HelpSubscriptionHelper(subWindow);
             // F1 help is subscribed per new popup instance. Border and Canvas are then registered
             // so those elements resolve their own help sections.
-            helpSubscriptionHelper.SubscribeF1ToHelp();
-            helpSubscriptionHelper.RegisterType(typeof(Border), ControlTarget);
-            helpSubscriptionHelper.RegisterType(typeof(Canvas), ControlTarget);
+            HelpSubscriptionHelper.SubscribeF1ToHelp(subWindow);
+            HelpSubscriptionHelper.RegisterType(typeof(Border), ControlTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(Canvas), ControlTarget);
             return subWindow;
         }
         

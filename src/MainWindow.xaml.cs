@@ -9,48 +9,24 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
     using System.Linq;
     using System.Printing;
     using System.Reflection;
-    using Microsoft.Practices.Prism.Regions;
     using Microsoft.Practices.ServiceLocation;
-    using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Services;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
-    using JaldeMex.Automation.SoMachineBasic.CommonCore.EventAggregator;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
-    using JaldeMex.Automation.SoMachineBasic.Entities.Events;
-    using JaldeMex.Automation.SoMachineBasic.Entities.Events.CommonEvents;
-    using JaldeMex.Automation.SoMachineBasic.Extension.ProcessExecuteService;
-    using Entities.LexiumTechnical;
-    using Extension.ProcessExecuteModel;
     using Business;
     using Business.Controllers.CommonView;
     using Business.Controllers.ModuleCommissioning.StartPageCommissioning;
-    using Presenter.Main;
-    using SoMachine.Presenters;
-    using SoMachine.Presenters.Commands;
-    using UI.DisplayModules.Documents;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleReport;
-    using UI.DisplayModules.ModulePrintSetup;
-    using UI.DisplayModules.ModulePrintSetup.Writer;
-    using UI.DisplayModules.Services;
-    using UI.DisplayModules.Services.Views;
     using UI.Presenters.Main;
-    using UI.SoMachineArchive;
-    using UI.SoMachineArchive.ViewModel;
     using Registration.SeRegistration;
-    using SCE.AboutBox;
-    using UI.DisplayModules.ModuleReferences.Views;
     using JaldeMex.Automation.SoMachineBasic.Registration.Helpers;
     using UI.DisplayModules.ModuleProgramTree.ViewModels;
-    using Microsoft.Practices.Unity;
     using CustomerSoftware.Pace.Shell.Controls;
     using Microsoft.Win32;
-    using Extension.ServicesShell;
     using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers;
     using System.Linq.Expressions;
-    using UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor;
     using Entities.Program;
     using UI.DisplayModules.ModulePropertiesTree.ViewModels;
     using UI.DisplayModules.ModuleDisplayPageList.ViewModels;
-    using Helpers;
     using UI.DisplayModules.ModuleProgramWorkspace.ProgramEditor.Ladder.Controls;
     using Entities.PLCObjects.FunctionBlocks;
     using Business.Controllers.ModuleHardwareTree.ViewModel;
@@ -128,11 +104,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         private readonly MainPresenter _mainPresenter;
 
         /// <summary>
-        /// HelpSubscriptionHelper.
-        /// </summary>
-        private readonly HelpSubscriptionHelper _helpSubscriptionHelper;
-
-        /// <summary>
         /// Background worker to silently refresh the registration status.
         /// </summary>
         private readonly EasyBackgroundWorker _workerRegistration;
@@ -153,16 +124,16 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         private void BindHelp()
         {
             // Link F1 to help.
-            _helpSubscriptionHelper.SubscribeF1ToHelp();
+            HelpSubscriptionHelper.SubscribeF1ToHelp(this);
             // Each control type gets its own handler. Every handler re-checks the sender's type
             // and leaves e unchanged when the sender or its DataContext does not match.
-            _helpSubscriptionHelper.RegisterType(typeof(ListBoxItem), ListBoxTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(TreeViewItem), TreeViewTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(ListViewItem), ListViewTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(System.Windows.Shapes.Rectangle), RectangleTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(AccordionItem), AccordionTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(CustomLadderFunctionBlock), LadderFunctionBlockTarget);
-            _helpSubscriptionHelper.RegisterType(typeof(CustomLadderContactOrCoil), LadderContactOrCoilTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(ListBoxItem), ListBoxTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(TreeViewItem), TreeViewTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(ListViewItem), ListViewTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(System.Windows.Shapes.Rectangle), RectangleTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(AccordionItem), AccordionTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(CustomLadderFunctionBlock), LadderFunctionBlockTarget);
+            HelpSubscriptionHelper.RegisterType(typeof(CustomLadderContactOrCoil), LadderContactOrCoilTarget);
         }
 
         /// <summary>
@@ -246,6 +217,20 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // through as is.
                     e.SectionId = ((JaldeMex.Automation.SoMachineBasic.Catalog.DisplayCatalog.ViewModel.CatalogItemViewModel)item).Reference;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Handling Help event for the rectangles of the task selector tabs.
+        /// </summary>
+        /// <param name="sender">Rectangle.</param>
+        /// <param name="e">help event.</param>
+        private void RectangleTarget(object sender, HelpSectionEventArgs e)
+        {
+            var rectangle = sender as System.Windows.Shapes.Rectangle;
+            if (rectangle != null && rectangle.DataContext is CustomerSoftware.Pace.Shell.Controls.TaskSelector.ViewModel.TaskViewModel)
+            {
+                e.SectionId = GetHelpSectionForApplicationTab((CustomerSoftware.Pace.Shell.Controls.TaskSelector.ViewModel.TaskViewModel)rectangle.DataContext);
             }
         }
 
@@ -374,7 +359,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                         case ProgramElementTypes.Pulse:
                             e.SectionId = "LadderElement_Pulse";
                             break;
-                        case ProgramElementTypes.PulseWidthModulation:
+                        case ProgramElementTypes.ModulationPulse:
                             e.SectionId = "LadderElement_ModulationPulse";
                             break;
                         case ProgramElementTypes.Message:
@@ -417,19 +402,19 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // contact variants, and both Grafcet step kinds.
                     switch (parentItem.ElementType)
                     {
-                        case ProgramElementTypes.Coil:
-                        case ProgramElementTypes.NegativeCoil:
-                        case ProgramElementTypes.NegativeTransitionCoil:
-                        case ProgramElementTypes.PositiveTransitionCoil:
+                        case ProgramElementTypes.EnabledCoil:
+                        case ProgramElementTypes.DisabledCoil:
+                        case ProgramElementTypes.NegEdgeCoil:
+                        case ProgramElementTypes.PosEdgeCoil:
                             e.SectionId = "LadderButton_Coil";
                             break;
-                        case ProgramElementTypes.NormallyClosed:
-                        case ProgramElementTypes.NormallyOpen:
-                        case ProgramElementTypes.NormallyClosedInstruction:
-                        case ProgramElementTypes.NormallyOpenInstruction:
+                        case ProgramElementTypes.NormallyClosedContact:
+                        case ProgramElementTypes.NormallyOpenedContact:
+                        case ProgramElementTypes.FallingEdgeContact:
+                        case ProgramElementTypes.RisingEdgeContact:
                             e.SectionId = "LadderButton_Contact";
                             break;
-                        case ProgramElementTypes.GrafcetInitialStep:
+                        case ProgramElementTypes.ParentGrafcetStep:
                         case ProgramElementTypes.GrafcetStep:
                             e.SectionId = "LadderButton_GrafcetStep";
                             break;

@@ -44,7 +44,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
     using JaldeMex.Automation.SoMachineBasic.Common.CommonControls;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Extensions;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
-    using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UndoRedo;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonHelper;
     using JaldeMex.Automation.SoMachineBasic.Common.CommonResources;
@@ -661,7 +660,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                                                                        SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference);
 
                         // If the loading is not successfull, we open a new project
-                        if (result != OpenFileResult.Success)
+                        if (result != OpenFileResult.Successful)
                         {
                             GlobalSettings.FileFullPath = string.Empty;
                         }
@@ -680,7 +679,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
                 var result = _mainPresenter.OpenFile(file, false);
 
-                if (result != OpenFileResult.Success)
+                if (result != OpenFileResult.Successful)
                 {
                     GlobalSettings.FileFullPath = string.Empty;
                 }
@@ -702,7 +701,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     if (presenter.ToOpen != null)
                     {
                         var result = _mainPresenter.OpenFile(presenter.ToOpen, false);
-                        if (result == OpenFileResult.Success)
+                        if (result == OpenFileResult.Successful)
                         {
                             // An opened backup is detached from its file: the name is cleared and
                             // the project released. The backup file is deleted only after a
@@ -1084,6 +1083,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // Catalog entries use the catalog reference as the help section.
                     e.SectionId = itemViewModel.Reference;
                 }
+            }
+        }
+
+        private void RectangleTarget(object sender, HelpSectionEventArgs e)
+        {
+            var rectangle = sender as System.Windows.Shapes.Rectangle;
+            if (rectangle != null && rectangle.DataContext is TaskViewModel)
+            {
+                e.SectionId = GetHelpSectionForApplicationTab((TaskViewModel)rectangle.DataContext);
             }
         }
 

@@ -10,8 +10,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
     using System.Windows.Threading;
     using JaldeMex.CustomerSoftware.Pace.Shell.Controls.TaskSelector.ViewModel;
     using JaldeMex.CustomerSoftware.Pace.Shell.Model;
-    using JaldeMex.Automation.SoMachineBasic.DisplayCatalog;
-    using JaldeMex.Automation.SoMachineBasic.DisplayCatalog.Implementation;
     using JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel;
 
     /// <summary>

@@ -3,8 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ServiceModel;
-using JaldeMex.Automation.SoMachineBasic.MainApplication.GatewayManagerSpyServiceReference;
-using JaldeMex.Automation.SoMachineBasic.MainApplication.SmbServiceDuplex;
+using JaldeMex.Automation.SoMachineBasic.Communication.SoMachineWcfContracts;
 
 namespace JaldeMex.Automation.SoMachineBasic.GatewayStandIn
 {
@@ -42,8 +41,17 @@ namespace JaldeMex.Automation.SoMachineBasic.GatewayStandIn
         /// </summary>
         public bool ConfirmAlive { get; set; } = true;
 
+        /// <summary>
+        /// While false the gateway refuses the programs that connect.
+        /// </summary>
+        public bool AcceptConnections { get; set; } = true;
+
         public bool Connect(Guid smbId, int pid)
         {
+            if (!AcceptConnections)
+            {
+                return false;
+            }
             var program = Programs.GetOrAdd(smbId, id => new ConnectedProgram());
             program.ProcessId = pid;
             program.Connected = true;
@@ -109,9 +117,16 @@ namespace JaldeMex.Automation.SoMachineBasic.GatewayStandIn
             }
         }
 
+        /// <summary>
+        /// A notification from a program that never connected is refused.
+        /// </summary>
         private void Record(Guid smbId, string format, params object[] args)
         {
-            var program = Programs.GetOrAdd(smbId, id => new ConnectedProgram());
+            ConnectedProgram program;
+            if (!Programs.TryGetValue(smbId, out program))
+            {
+                throw new FaultException(string.Format("Unknown program {0}", smbId));
+            }
             var line = string.Format(format, args);
             lock (program.Notifications)
             {

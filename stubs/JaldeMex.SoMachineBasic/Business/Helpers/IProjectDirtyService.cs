@@ -1,7 +1,8 @@
-// Stand-in for the rest of the application: IProjectDirtyService.
+// Stand-in for the rest of the application: marks the current project as modified.
 namespace JaldeMex.Automation.SoMachineBasic.Business.Helpers
 {
     public interface IProjectDirtyService
     {
+        void SetProjectDirty();
     }
 }

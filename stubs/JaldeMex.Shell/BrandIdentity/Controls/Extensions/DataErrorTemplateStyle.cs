@@ -1,7 +1,8 @@
-// Stand-in for the maker's frameworks: DataErrorTemplateStyle.
+// Stand-in for the maker's frameworks: where a validation error template is drawn.
 namespace JaldeMex.BrandIdentity.Controls.Extensions
 {
     public enum DataErrorTemplateStyle
     {
+        Inside
     }
 }

@@ -1,7 +1,10 @@
-// Stand-in for the rest of the application: HelpSectionEventArgs.
+// Stand-in for the rest of the application: HelpSectionEventArgs, the help section a help target gives for an element.
+using System;
+
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
 {
-    public class HelpSectionEventArgs : System.EventArgs
+    public class HelpSectionEventArgs : EventArgs
     {
+        public string SectionId { get; set; }
     }
 }

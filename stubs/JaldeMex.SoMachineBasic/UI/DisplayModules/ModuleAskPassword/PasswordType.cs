@@ -3,5 +3,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleAskPassword
 {
     public enum PasswordType
     {
+        Project,
+        Application
     }
 }

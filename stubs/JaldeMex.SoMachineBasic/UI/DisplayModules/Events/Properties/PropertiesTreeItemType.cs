@@ -3,5 +3,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Properties
 {
     public enum PropertiesTreeItemType
     {
+        PropertyProjectProtectionSettings,
+        PropertyApplicationProtection,
+        Product,
+        ProjetInformation,
+        StartPage
     }
 }

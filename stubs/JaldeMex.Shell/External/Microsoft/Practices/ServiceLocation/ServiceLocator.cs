@@ -1,0 +1,18 @@
+// Stand-in for Microsoft.Practices.ServiceLocation: the old entry point, handing on to the CommonServiceLocator package.
+using CommonServiceLocator;
+
+namespace Microsoft.Practices.ServiceLocation
+{
+    public static class ServiceLocator
+    {
+        public static IServiceLocator Current
+        {
+            get { return CommonServiceLocator.ServiceLocator.Current; }
+        }
+
+        public static void SetLocatorProvider(ServiceLocatorProvider newProvider)
+        {
+            CommonServiceLocator.ServiceLocator.SetLocatorProvider(newProvider);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the maker's frameworks: HeaderBarControl, the window's header bar, whose button raises OpenStartPage.
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace JaldeMex.CustomerSoftware.Pace.Shell.Controls
+{
+    public class HeaderBarControl : ContentControl
+    {
+        public static readonly RoutedCommand OpenStartPage = new RoutedCommand("OpenStartPage", typeof(HeaderBarControl));
+
+        public HeaderBarControl()
+        {
+            Content = new Button { Content = "Start page", Command = OpenStartPage };
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the rest of the application: tells the family of a catalogue item.
+using JaldeMex.Automation.SoMachineBasic.Catalog.EntitiesCatalog;
+
+namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
+{
+    public static class CatalogHelper
+    {
+        public static bool IsController(CatalogueItem item)
+        {
+            return item != null && item.Family == "M221";
+        }
+
+        // The controllers of the Xintu edition of the product.
+        public static bool IsXintuCpu(CatalogueItem item)
+        {
+            return IsController(item) && new Services.ProductVersionProviderService.ProductVersionProvider().IsXintuVersion();
+        }
+
+        public static bool IsTM2(CatalogueItem item)
+        {
+            return item != null && item.Family == "TM2";
+        }
+
+        public static bool IsTM3(CatalogueItem item)
+        {
+            return item != null && item.Family == "TM3";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the rest of the application: ProgramTreeSelectionChangeEvent, published through PresenterHelper.
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program
+{
+    public class ProgramTreeSelectionChangeEvent : PresenterEvent<ProgramTreeSelectionChangeEventArgs>
+    {
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for the rest of the application: PropertiesPresenter, the project properties: file and controller reference, with apply/cancel.
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Input;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties
+{
+    public class PropertiesPresenter : INotifyPropertyChanged
+    {
+        private string _controllerReference;
+
+        public PropertiesPresenter()
+        {
+            ApplyCommand = new RelayCommand(p => Apply(), p => ControllerReference != Project.HardwareConfiguration.Plc.Cpu.Reference);
+            CancelCommand = new RelayCommand(p => ControllerReference = Project.HardwareConfiguration.Plc.Cpu.Reference, p => ControllerReference != Project.HardwareConfiguration.Plc.Cpu.Reference);
+            Project.PropertyChanged += (s, e) => OnPropertyChanged(nameof(Project));
+            _controllerReference = Project.HardwareConfiguration.Plc.Cpu.Reference;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public Project Project
+        {
+            get { return SoMachineBasicContext.Instance.CurrentProject; }
+        }
+
+        // The controller reference being edited; applied to the project by ApplyCommand.
+        public string ControllerReference
+        {
+            get { return _controllerReference; }
+            set { _controllerReference = value; OnPropertyChanged(nameof(ControllerReference)); }
+        }
+
+        public ICommand ApplyCommand { get; private set; }
+
+        public ICommand CancelCommand { get; private set; }
+
+        private void Apply()
+        {
+            var status = ProjectHelper.ChangeDeviceType(ControllerReference);
+            if (status != FoundDeviceStatus.FoundSuccessful)
+            {
+                MessageBox.Show(status + ": " + ControllerReference, "Properties", MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
+
+            ControllerReference = Project.HardwareConfiguration.Plc.Cpu.Reference;
+        }
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}

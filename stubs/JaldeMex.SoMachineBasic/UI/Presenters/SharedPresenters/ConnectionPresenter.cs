@@ -1,0 +1,107 @@
+// Stand-in for the rest of the application: ConnectionPresenter, connects to the simulator, runs and stops it and handles the online changes of rungs.
+using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
+using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
+
+namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
+{
+    public class ConnectionPresenter
+    {
+        private readonly ILogger _logger = LoggerManager.Get("Connection");
+
+        public static ConnectionPresenter Instance { get; } = new ConnectionPresenter();
+
+        public MainPresenter MainController { get; set; }
+
+        public Business.Controllers.ModuleCommissioning.Connection.VersioningController VersioningController { get; } = new Business.Controllers.ModuleCommissioning.Connection.VersioningController();
+
+        public IApplicationContext ApplicationContext
+        {
+            get { return SoMachineBasicContext.Instance.ApplicationContext; }
+        }
+
+        // The simulator is the only controller this stand-in can reach.
+        public void ConnectAndCompile()
+        {
+            if (!ApplicationContext.IsSimuLaunched)
+            {
+                MainController.AttachedView.Display(LocalizationResources.msgNoControllerFound, LocalizationResources.dlgQuestionTitle, InformationLevel.Warning);
+                return;
+            }
+
+            ApplicationContext.IsConnected = true;
+            _logger.LogInfo("Connected to the simulator");
+        }
+
+        public void Disconnect()
+        {
+            ApplicationContext.ConnectedAndSync = false;
+            ApplicationContext.CanEditProgram = false;
+            ApplicationContext.IsConnected = false;
+            _logger.LogInfo("Disconnected");
+        }
+
+        public void Download()
+        {
+            ApplicationContext.ConnectedAndSync = true;
+            ApplicationContext.CanEditProgram = true;
+            _logger.LogInfo("Project {0} downloaded", SoMachineBasicContext.Instance.CurrentProject.Name);
+        }
+
+        public void Upload()
+        {
+            ApplicationContext.ConnectedAndSync = true;
+            _logger.LogInfo("Application uploaded");
+        }
+
+        public void SetControllerState(ControllerState state)
+        {
+            SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Cpu.State = state;
+            _logger.LogInfo("Controller {0}", state);
+        }
+
+        public void RunSimulator()
+        {
+            ApplicationContext.IsSimuLaunched = true;
+            _logger.LogInfo("Simulator started");
+        }
+
+        public void StopSimulator()
+        {
+            Disconnect();
+            ApplicationContext.IsSimuLaunched = false;
+            _logger.LogInfo("Simulator stopped");
+        }
+
+        public void ForceMinimizeSimulator()
+        {
+            _logger.LogInfo("Simulator minimized with the main window (simulator running: {0})", ApplicationContext.IsSimuLaunched);
+        }
+
+        public bool UndoLadderChangesCanExecute(RungController rungController)
+        {
+            return rungController != null && rungController.HasOnlineChanges;
+        }
+
+        public bool SendLadderChangesCanExecute(RungController rungController)
+        {
+            return UndoLadderChangesCanExecute(rungController) && ApplicationContext.ConnectedAndSync;
+        }
+
+        public void SendLadderChangesExecute(RungController rungController)
+        {
+            rungController.HasOnlineChanges = false;
+            _logger.LogInfo("Online changes of rung element {0} sent", rungController.SelectedAddress);
+        }
+
+        public void UndoLadderChangesExecute(RungController rungController)
+        {
+            rungController.HasOnlineChanges = false;
+            _logger.LogInfo("Online changes of rung element {0} undone", rungController.SelectedAddress);
+        }
+    }
+}
