@@ -6,11 +6,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 {
     public class ApplicationActivationService : IApplicationActivationService, IDisposable
     {
-        public bool IsActivated
-        {
-            get { return false; }
-        }
-
         public Registration.SeRegistrationService.PartNumberFacade PartNumberFacade { get; } = new Registration.SeRegistrationService.PartNumberFacade();
 
         public object BaseService { get; } = new Registration.SeRegistrationService.SeRegistrationActivationService();

@@ -3,8 +3,6 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Services
 {
     public interface IApplicationActivationService
     {
-        bool IsActivated { get; }
-
         Registration.SeRegistrationService.PartNumberFacade PartNumberFacade { get; }
 
         object BaseService { get; }

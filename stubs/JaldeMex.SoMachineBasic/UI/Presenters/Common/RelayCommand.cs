@@ -1,34 +1,13 @@
-// Stand-in for the rest of the application: RelayCommand, a command running the delegates it is given.
+// Stand-in for the rest of the application: RelayCommand, the toolkit's command running the delegates it is given.
 using System;
-using System.Windows.Input;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common
 {
-    public class RelayCommand : ICommand
+    public class RelayCommand : JaldeMex.CustomerSoftware.Pace.ShellToolkit.ViewModel.RelayCommand
     {
-        private readonly Action<object> _execute;
-        private readonly Predicate<object> _canExecute;
-
         public RelayCommand(Action<object> execute, Predicate<object> canExecute = null)
+            : base(execute, canExecute)
         {
-            _execute = execute;
-            _canExecute = canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return _canExecute == null || _canExecute(parameter);
-        }
-
-        public void Execute(object parameter)
-        {
-            _execute(parameter);
         }
     }
 }
