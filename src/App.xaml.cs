@@ -180,7 +180,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             this._digitalSignatureService = new DigitalSignatureService(new string[] { publicKey, platformPublicKey }, new string[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "res.certs.xml") }, environmentalInfo, new DigitalSignatureConfiguration
             {
                 WarningLevel = warningLevel,
-                ConsiderShellExtensionKeys = true
+                ConsiderShellExtensionKeys = true,
+                Logger = new LoggerWrapper()
             });
 			// GetManifestResourceStream returns null unless the name matches the embedded resource
 			// exactly, including the namespace prefix.

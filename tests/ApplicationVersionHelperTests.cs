@@ -8,8 +8,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
         [Fact]
         public void CompleteVersionJoinsVersionReleaseAndBuild()
         {
-            var expectedBuild = ApplicationVersionHelper.GetFileVersion(typeof(GatewayDuplexCallBack).Assembly).Revision;
-            Assert.Equal("1.2 SP1 build " + expectedBuild, ApplicationVersionHelper.GetCompleteApplicationVersion());
+            var build = ApplicationVersionHelper.GetFileVersion(typeof(GatewayDuplexCallBack).Assembly).Revision;
+            Assert.Equal("1.2 SP1 build " + build, ApplicationVersionHelper.GetCompleteApplicationVersion());
         }
     }
 }

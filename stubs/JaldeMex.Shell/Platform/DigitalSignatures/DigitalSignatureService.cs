@@ -229,11 +229,16 @@ namespace JaldeMex.Platform.DigitalSignatures
             }
         }
 
-        /// <summary>Appends a line to the log file the environment names (relative names go in the program folder); falls back to Trace.</summary>
+        /// <summary>Writes a line to the configured logger, else appends it to the log file the environment names (relative names go in the program folder); falls back to Trace.</summary>
         private void Log(string message)
         {
             string product = _environment != null ? _environment.ProductName : string.Empty;
             string line = string.Format("{0:yyyy-MM-dd HH:mm:ss} [{1}] {2}", DateTime.Now, product, message);
+            if (_configuration.Logger != null)
+            {
+                _configuration.Logger.Info(line);
+                return;
+            }
             lock (_logSync)
             {
                 try
