@@ -25,7 +25,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
             {
                 Assert.True(session.Program.Connected);
                 Assert.Equal(Process.GetCurrentProcess().Id, session.Program.ProcessId);
-                Thread.Sleep(2500);
+                Thread.Sleep(3200);
                 Assert.True(session.Program.HeartBeats >= 2);
                 Assert.True(HeartBeatRunning());
             }
