@@ -318,6 +318,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
             DataContext = _mainPresenter;
 
+            // The start menu shows the example projects of the presenter's sample list.
+            _mainPresenter.CreateSampleProjectsList();
+
             // The module configuration path comes from app settings and is resolved against the
             // application directory. If the file is missing, only an error is logged and the task
             // manager stays unloaded.

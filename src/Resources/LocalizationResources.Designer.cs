@@ -180,6 +180,24 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Resources {
             }
         }
         
+        internal static string hdrContact {
+            get {
+                return ResourceManager.GetString("hdrContact", resourceCulture);
+            }
+        }
+        
+        internal static string hdrContextualHelp {
+            get {
+                return ResourceManager.GetString("hdrContextualHelp", resourceCulture);
+            }
+        }
+        
+        internal static string hdrElearning {
+            get {
+                return ResourceManager.GetString("hdrElearning", resourceCulture);
+            }
+        }
+        
         internal static string hdrExportAsSoCloudFile {
             get {
                 return ResourceManager.GetString("hdrExportAsSoCloudFile", resourceCulture);
@@ -207,6 +225,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Resources {
         internal static string hdrPrintTooltip {
             get {
                 return ResourceManager.GetString("hdrPrintTooltip", resourceCulture);
+            }
+        }
+        
+        internal static string hdrReleaseNotes {
+            get {
+                return ResourceManager.GetString("hdrReleaseNotes", resourceCulture);
             }
         }
         
@@ -243,6 +267,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Resources {
         internal static string hdrSaveToolTip {
             get {
                 return ResourceManager.GetString("hdrSaveToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string hdrUserGuides {
+            get {
+                return ResourceManager.GetString("hdrUserGuides", resourceCulture);
             }
         }
         

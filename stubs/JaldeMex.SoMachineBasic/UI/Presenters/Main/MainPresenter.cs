@@ -1,6 +1,7 @@
 // Stand-in for the rest of the application: MainPresenter, the main window presenter: new, open, save and close of the project, commands and gateway requests.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
@@ -79,11 +80,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
 
         public bool IsStartPageShown { get; set; }
 
-        // Lists the example projects (*.smbe) of the user templates folder for the start page.
+        // The example projects (*.smbe) of the user templates folder, shown by the start menu.
+        public ObservableCollection<FileInfo> SampleProjects { get; } = new ObservableCollection<FileInfo>();
+
+        // Fills SampleProjects from the user templates folder.
         public void CreateSampleProjectsList()
         {
             var folder = new DirectoryInfo(JaldeMex.Automation.SoMachineBasic.Common.CommonHelper.ApplicationPathHelper.GetUserTemplatesPath());
-            _logger.LogInfo("{0} example projects in {1}", folder.Exists ? folder.GetFiles("*.smbe").Length : 0, folder.FullName);
+            SampleProjects.Clear();
+            foreach (var file in folder.Exists ? folder.GetFiles("*.smbe") : new FileInfo[0])
+            {
+                SampleProjects.Add(file);
+            }
+
+            _logger.LogInfo("{0} example projects in {1}", SampleProjects.Count, folder.FullName);
         }
 
         // Lists the help documents (*.chm, *.pdf) beside the program for the start page.
@@ -201,12 +211,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
             return status;
         }
 
-        // silent: the caller reports the result itself, no warning is shown.
+        // silent: the caller reports the result itself, no warning is shown. An example (*.smbe) is
+        // detached from its file, so that Save asks for a new name and never overwrites it.
         public OpenFileResult OpenFile(FileInfo file, bool silent)
         {
             var result = ProjectHelper.OpenProject(file.FullName);
             if (result == OpenFileResult.Successful)
             {
+                if (string.Equals(file.Extension, ".smbe", StringComparison.OrdinalIgnoreCase))
+                {
+                    CurrentProject.ReleaseProject();
+                }
+
                 AttachedView.SetWindowTitle(CurrentProject.Name);
             }
             else if (!silent)
@@ -323,6 +339,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
         public void SaveAsExampleExecute(object sender, ExecutedRoutedEventArgs e)
         {
             SaveCopy(AttachedView.GetNewExampleFullName());
+            CreateSampleProjectsList();
         }
 
         public void ExportCurrentProjectAsSoCloudFileCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -356,7 +373,8 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
 
         public void OpenExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            var path = ConfirmCloseCurrent() ? AttachedView.GetOpenProjectFileFullName() : null;
+            // The start menu's examples pass the file to open; the other sources ask for one.
+            var path = ConfirmCloseCurrent() ? (e.Parameter as FileInfo)?.FullName ?? AttachedView.GetOpenProjectFileFullName() : null;
             if (path != null)
             {
                 OpenFile(new FileInfo(path), false);
