@@ -1,15 +1,57 @@
-// Stand-in for the rest of the application: StatusBarViewModel, the status line of the shell: connection, simulator and progress.
+// Stand-in for the rest of the application: StatusBarViewModel, the status line of the shell: connection, simulator and controller state, the running operation and the untrusted-module warning, each change of the application context told on.
+using System.ComponentModel;
+using System.Globalization;
 using JaldeMex.Automation.SoMachineBasic.Entities;
+using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 
 namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
 {
-    public class StatusBarViewModel
+    public class StatusBarViewModel : INotifyPropertyChanged
     {
-        // The status line shown by the shell status controls.
-        public override string ToString()
+        public StatusBarViewModel()
         {
-            var context = SoMachineBasicContext.Instance.ApplicationContext;
-            return (context.IsConnected ? "Connected" : "Disconnected") + (context.IsSimuLaunched ? " - Simulator" : string.Empty) + (context.HasProgressStatus ? " - " + context.ProgressLibelle : string.Empty);
+            Context.ApplicationContext.PropertyChanged += (s, e) => OnPropertyChanged();
+            Context.PropertyChanged += (s, e) => OnPropertyChanged();
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        // Connection, simulator and, once the project is downloaded, controller state.
+        public string ControllerStatus
+        {
+            get
+            {
+                var context = Context.ApplicationContext;
+                return (context.IsConnected ? "Connected" : "Disconnected") + (context.IsSimuLaunched ? " - Simulator" : string.Empty)
+                    + (context.ConnectedAndSync ? " - " + Context.CurrentProject.HardwareConfiguration.Plc.Cpu.State : string.Empty);
+            }
+        }
+
+        // The running operation and its progress; empty while none runs.
+        public string OperationStatus
+        {
+            get
+            {
+                var context = Context.ApplicationContext;
+                return context.HasProgressStatus ? string.Format(CultureInfo.CurrentCulture, "{0} {1:0}%", context.ProgressLibelle, context.ProgressValue) : string.Empty;
+            }
+        }
+
+        // The warning while a loaded module failed its signature check; empty otherwise.
+        public string UntrustedDllWarning
+        {
+            get { return Context.IsUntrustedDll ? LocalizationResources.labelDllNotTrusted : string.Empty; }
+        }
+
+        private static SoMachineBasicContext Context
+        {
+            get { return SoMachineBasicContext.Instance; }
+        }
+
+        // Every property follows the context, so all of them are told at each change.
+        private void OnPropertyChanged()
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
         }
     }
 }
