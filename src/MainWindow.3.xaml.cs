@@ -516,8 +516,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         /// </summary>
         private void StartHelpExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            // The helper opens the help file at its start, not at a section of the current context.
-            HelpSubscriptionHelper.StartHelpExecute(sender, e);
+            // Passing null lets the helper pick the section from the current context instead of a
+            // fixed one.
+            HelpSubscriptionHelper.LaunchHelp(null);
         }
 
         /// <summary>

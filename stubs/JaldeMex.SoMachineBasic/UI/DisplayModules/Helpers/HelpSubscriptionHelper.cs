@@ -39,7 +39,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
 
         public static void LaunchHelp(DependencyObject element)
         {
-            for (var current = element; current != null; current = XamlHelper.GetParent(current))
+            for (var current = element ?? Keyboard.FocusedElement as DependencyObject; current != null; current = XamlHelper.GetParent(current))
             {
                 EventHandler<HelpSectionEventArgs> target;
                 if (Targets.TryGetValue(current.GetType(), out target))
