@@ -147,7 +147,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
             // Done after the task names are localised. Requesting the catalog view makes the
             // manager create it before the objective is bound to the task selector.
-            this.UserTaskManager.Tasks.SelectMany(t => t.AvailableViews).FirstOrDefault(v => v.Id == "catalogView");
+            this.UserTaskManager.GetView("catalogView");
 
             this.BindingCommands();
 

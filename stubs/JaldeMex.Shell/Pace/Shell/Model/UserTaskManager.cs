@@ -70,6 +70,11 @@ namespace JaldeMex.CustomerSoftware.Pace.Shell.Model
             return GetTask(id) != null;
         }
 
+        public IUserView GetView(string id)
+        {
+            return Tasks.SelectMany(t => t.AvailableViews).FirstOrDefault(v => v.Id == id);
+        }
+
         private static FrameworkElement CreateModule(string typeName)
         {
             if (string.IsNullOrEmpty(typeName))
