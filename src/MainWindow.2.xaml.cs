@@ -167,7 +167,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 case ModuleHardwareTreeItemType.HighSpeedCounter:
                     return "HardwareHighSeedCounter";
                 
-                // The enum member name is used exactly as declared.
                 case ModuleHardwareTreeItemType.AnalogInputValues:
                     return "ConsumptionInfos";
                 
@@ -207,8 +206,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 case ModuleHardwareTreeItemType.ClipCartridgeItem:
                     return hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference;
                 
-                // A Pto outside a cartridge returns an empty string, not a generic section. This
-                // differs from PulseTrainOutput, which always maps to a fixed section.
+                // A visualization device outside a cartridge returns an empty string, not a generic
+                // section. This differs from PulseOut, which always maps to a fixed section.
                 case ModuleHardwareTreeItemType.VisualizationDevice:
                                     if (hardwareTreeItemViewModel.Parent != null)
                                     {

@@ -392,8 +392,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // other tabs are always registered as not monitored.
                     WatchListHelper.Instance.MonitorTab(ApplicationTab.Program, programWorkspaceView.Presenter.ApplicationContext.ConnectedAndSync);
                     programWorkspaceView.Presenter.IsActive = true;
-                    // Passing null resets the workspace view model to match no particular selected
-                    // type.
+                    // Refreshes the workspace view model for the selected type.
                     programWorkspaceView.Presenter.UpdateViewModelAccordingToSelectedType();
                     programWorkspaceView.Presenter.PropertyChanged += PresenterOnPropertyChanged;
 

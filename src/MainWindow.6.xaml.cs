@@ -78,8 +78,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 if(treeView != null && treeView.Presenter != null)
                 {
                     // Only the hardware tree's presence is checked. The selection itself goes
-                    // through the event aggregator, and a null Device with the Controller type
-                    // selects the controller node.
+                    // through the event aggregator, and a null Device with the None type
+                    // clears the tree's selection.
                     PresenterHelper.Publish<CurrentConfigurationItemChangeEvent, CurrentConfigurationItemChangeEventArgs>(new CurrentConfigurationItemChangeEventArgs
                     {
                         Type = ModuleHardwareTreeItemType.None,
@@ -146,7 +146,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     treeView.Presenter.TabItemType = TabItemTypeEnum.Operation;
                     treeView.Presenter.SelectedToolboxItem = treeView.Presenter.ToolboxItemsList.FirstOrDefault(
                         item => item.Type == ProgramTreeItemType.ReportData);
-                    // FirstOrDefault may return null here if the list has no ErrorList item. In
+                    // FirstOrDefault may return null here if the list has no ReportData item. In
                     // that case, setting IsSelected throws.
                     treeView.Presenter.SelectedToolboxItem.IsSelected = true;
                 }
@@ -164,7 +164,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 var treeView = targetView.Module as DisplayPageTreeView;
                 if (treeView != null && treeView.DataContext is DisplayPageListPresenter)
                 {
-                    // Requests selection of the controller-owned page list, which is where display
+                    // Requests selection of the page error list, which is where display
                     // errors are shown.
                     var eventArgs = new SelectedPageChangeEventArgs(ApplicationOwnerType.PageError);
                     PresenterHelper.Publish<SelectedPageChangeEvent, SelectedPageChangeEventArgs>(eventArgs);
@@ -246,7 +246,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
         public bool NavigateToTraceView()
         {
-            // Opens the trace view from every program workspace view in the programming task,
+            // Opens the trace view from every program tree view in the programming task,
             // without switching to that tab first.
             foreach (var targetView in UserTaskManager.Tasks[2].AvailableViews)
             {

@@ -213,7 +213,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         /// <returns>The selected types for conversion</returns>
         public MacroConversionFlag AskMacroTypesAllowedToBeConverted(MacroConversionFlag detectedTypes)
         {
-            // Each flag is tested on its own, so a value with both Communication and Drive set
+            // Each flag is tested on its own, so a value with both TypeRs and TypeTx1 set
             // shows both checkboxes.
             var communicationTypeDetected = ((detectedTypes & MacroConversionFlag.TypeRs) == MacroConversionFlag.TypeRs);
             var driveTypeDetected = ((detectedTypes & MacroConversionFlag.TypeTx1) == MacroConversionFlag.TypeTx1);
