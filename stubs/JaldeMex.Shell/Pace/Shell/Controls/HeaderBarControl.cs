@@ -1,4 +1,4 @@
-// Stand-in for the maker's frameworks: HeaderBarControl, the window's header bar, whose button raises OpenStartPage.
+// Stand-in for the maker's frameworks: HeaderBarControl, the window's header bar and its OpenStartPage command.
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -7,10 +7,5 @@ namespace JaldeMex.CustomerSoftware.Pace.Shell.Controls
     public class HeaderBarControl : ContentControl
     {
         public static readonly RoutedCommand OpenStartPage = new RoutedCommand("OpenStartPage", typeof(HeaderBarControl));
-
-        public HeaderBarControl()
-        {
-            Content = new Button { Content = "Start page", Command = OpenStartPage };
-        }
     }
 }
