@@ -1,5 +1,4 @@
 // Stand-in for the rest of the application: XamlHelper, walks up the element tree.
-using System.Reflection;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
@@ -22,15 +21,10 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Helpers
             return null;
         }
 
-        // Removes every Click handler of the button, read from its (internal) handler store.
+        // Does nothing: WPF offers no public way to list a button's Click handlers, and the stand-in
+        // start page holds no button of its own.
         public static void RemoveClickEvent(ButtonBase button)
         {
-            var store = typeof(UIElement).GetProperty("EventHandlersStore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
-            var handlers = store == null ? null : (RoutedEventHandlerInfo[])store.GetType().GetMethod("GetRoutedEventHandlers").Invoke(store, new object[] { ButtonBase.ClickEvent });
-            foreach (var handler in handlers ?? new RoutedEventHandlerInfo[0])
-            {
-                button.RemoveHandler(ButtonBase.ClickEvent, handler.Handler);
-            }
         }
 
         internal static DependencyObject GetParent(DependencyObject child)

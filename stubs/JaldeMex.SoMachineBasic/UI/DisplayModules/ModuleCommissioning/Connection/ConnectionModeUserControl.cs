@@ -1,4 +1,4 @@
-// Stand-in for the rest of the application: ConnectionModeUserControl, the connection panel of the commissioning tab with its versioning password.
+// Stand-in for the rest of the application: ConnectionModeUserControl, the connection panel of the commissioning tab.
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
 
@@ -6,11 +6,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
 {
     public class ConnectionModeUserControl : UserControl
     {
-        public ConnectionModeUserControl()
-        {
-            Content = new PasswordBox();
-        }
-
         public ConnectionPresenter ConnectionPresenter
         {
             get { return ConnectionPresenter.Instance; }

@@ -1,4 +1,4 @@
-// Stand-in for the rest of the application: StartPageConnectionView, the start page's connection panel; its button opens the connection view.
+// Stand-in for the rest of the application: StartPageConnectionView, the start page's connection panel.
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleCommissioning.StartPageCommissioning;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
@@ -9,9 +9,6 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleCommissioni
     {
         public StartPageConnectionView(IStartPageCommissioningView view, MainPresenter presenter)
         {
-            var connect = new Button { Content = "Connect to a controller" };
-            connect.Click += (s, e) => presenter.AttachedView.NavigateToConnectionView();
-            Content = connect;
         }
     }
 }
