@@ -42,7 +42,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // Looks up the catalogue entry for the project's CPU reference. A CPU for
                     // which IsXintuCpu is false gets its own reference as the key. A CPU for which
                     // it is true gets the generic "Hardware" section.
-                    if (!CatalogHelper.IsXintuCpu(_catalogueService.GetCatalogueItem(_mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference)))
+                    if (!_catalogueService.GetCatalogueItem(_mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference).IsXintuCpu())
                     {
                         return _mainPresenter.CurrentProject.HardwareConfiguration.Plc.Cpu.Reference;
                     }
@@ -84,11 +84,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                             // TM2 modules get a per-reference section from the helper, while TM3
                             // modules share one fixed section. TM2 is tested first, so an item
                             // that reports both ends up on the TM2 path.
-                            if (CatalogHelper.IsTM2(parent))
+                            if (parent.IsTM2())
                             {
                                 return HelpSubscriptionHelper.GetTmHelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                             }
-                            if (CatalogHelper.IsTM3(parent))
+                            if (parent.IsTM3())
                             {
                                 return "HardwareTm3AnalogOutputSection";
                             }
@@ -113,11 +113,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (CatalogHelper.IsTM2(parent))
+                        if (parent.IsTM2())
                         {
                             return HelpSubscriptionHelper.GetTmHelpSection(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
                         }
-                        if (CatalogHelper.IsTM3(parent))
+                        if (parent.IsTM3())
                         {
                             return "HardwareTm3AnalogInputSection";
                         }
@@ -130,11 +130,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (CatalogHelper.IsTM2(parent))
+                        if (parent.IsTM2())
                         {
                             return "HardwareTm2DiscretInputsSection";
                         }
-                        if (CatalogHelper.IsTM3(parent))
+                        if (parent.IsTM3())
                         {
                             return "HardwareTm3DiscretInputsSection";
                         }
@@ -147,11 +147,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     if (hardwareTreeItemViewModel.Parent != null && hardwareTreeItemViewModel.Parent.Type == Automation.SoMachineBasic.Business.Controllers.ModuleHardwareTree.ModuleHardwareTreeItemType.Extension)
                     {
                         var parent = _catalogueService.GetCatalogueItem(hardwareTreeItemViewModel.Parent.HardwareDeviceViewModel.DeviceObject.Reference);
-                        if (CatalogHelper.IsTM2(parent))
+                        if (parent.IsTM2())
                         {
                             return "HardwareTm2DiscretOutputsSection";
                         }
-                        if (CatalogHelper.IsTM3(parent))
+                        if (parent.IsTM3())
                         {
                             return "HardwareTm3DiscretOutputsSection";
                         }

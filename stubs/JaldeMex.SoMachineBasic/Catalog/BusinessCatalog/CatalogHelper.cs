@@ -11,17 +11,17 @@ namespace JaldeMex.Automation.SoMachineBasic.Catalog.BusinessCatalog
         }
 
         // The controllers of the Xintu edition of the product.
-        public static bool IsXintuCpu(CatalogueItem item)
+        public static bool IsXintuCpu(this CatalogueItem item)
         {
             return IsController(item) && new Services.ProductVersionProviderService.ProductVersionProvider().IsXintuVersion();
         }
 
-        public static bool IsTM2(CatalogueItem item)
+        public static bool IsTM2(this CatalogueItem item)
         {
             return item != null && item.Family == "TM2";
         }
 
-        public static bool IsTM3(CatalogueItem item)
+        public static bool IsTM3(this CatalogueItem item)
         {
             return item != null && item.Family == "TM3";
         }
