@@ -147,7 +147,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
             // Done after the task names are localised. Requesting the catalog view makes the
             // manager create it before the objective is bound to the task selector.
-            this.UserTaskManager.Tasks.SelectMany(t => t.AvailableViews).FirstOrDefault(v => v.Id == "catalogView");
+            this.UserTaskManager.GetView("catalogView");
 
             this.BindingCommands();
 
@@ -516,8 +516,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         /// </summary>
         private void StartHelpExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            // The helper opens the help file at its start, not at a section of the current context.
-            HelpSubscriptionHelper.StartHelpExecute(sender, e);
+            // Passing null lets the helper pick the section from the current context instead of a
+            // fixed one.
+            HelpSubscriptionHelper.LaunchHelp(null);
         }
 
         /// <summary>
