@@ -216,8 +216,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     var parentItem = treeView.Presenter.ItemsList.FirstOrDefault(i => i.Type == CommissioningTreeItemType.Root);
                     if (parentItem != null)
                     {
-                        // Picks the single PLC connection under the Connection group. The group's
-                        // own node is never selected.
+                        // Picks the connection under the root node. The root node itself is never
+                        // selected.
                         treeView.Presenter.SelectedItem = parentItem.Children.FirstOrDefault(
                             child => child.Type == CommissioningTreeItemType.Connect);
                         treeView.Presenter.SelectedItem.IsSelected = true;
