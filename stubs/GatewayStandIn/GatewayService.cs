@@ -115,6 +115,7 @@ namespace JaldeMex.Automation.SoMachineBasic.GatewayStandIn
             {
                 GatewayManagerStarts.Add(sessionId);
             }
+            Console.WriteLine("Start the gateway manager for session {0}", sessionId);
         }
 
         /// <summary>
@@ -141,9 +142,9 @@ namespace JaldeMex.Automation.SoMachineBasic.GatewayStandIn
         public ServiceHost Open(int duplexPort, int spyPort)
         {
             var host = new ServiceHost(this);
-            var binding = new NetTcpBinding(SecurityMode.None);
-            host.AddServiceEndpoint(typeof(ISmbServiceDuplex), binding, string.Format("net.tcp://localhost:{0}/SmbServiceDuplex", duplexPort));
-            host.AddServiceEndpoint(typeof(IGatewayManagerSpyService), binding, string.Format("net.tcp://localhost:{0}/GatewayManagerSpyService", spyPort));
+            // Under Mono, endpoints that share one binding instance open only the first listener.
+            host.AddServiceEndpoint(typeof(ISmbServiceDuplex), new NetTcpBinding(SecurityMode.None), string.Format("net.tcp://localhost:{0}/SmbServiceDuplex", duplexPort));
+            host.AddServiceEndpoint(typeof(IGatewayManagerSpyService), new NetTcpBinding(SecurityMode.None), string.Format("net.tcp://localhost:{0}/GatewayManagerSpyService", spyPort));
             host.Open();
             return host;
         }
