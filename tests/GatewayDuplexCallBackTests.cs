@@ -96,7 +96,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
         {
             using (var session = new LauncherSession())
             {
+                Assert.Equal(ResponseCode.Ok, session.CallBack.ChangeDeviceType("TM221CE24T"));
+                var saved = File.ReadAllBytes(session.ProjectFile);
+
                 Assert.Equal(ResponseCode.Ok, session.CallBack.CloseProject());
+                Assert.True(session.Presenter.CurrentProject.IsDefaultProject);
+                Assert.Equal(string.Empty, session.Presenter.CurrentProject.FullName);
+                Thread.Sleep(1500);
+                Assert.Contains("ExitApplication", session.View.Calls);
+                Assert.Equal(saved, File.ReadAllBytes(session.ProjectFile));
             }
         }
 
