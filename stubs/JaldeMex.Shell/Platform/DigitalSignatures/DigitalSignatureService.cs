@@ -91,14 +91,14 @@ namespace JaldeMex.Platform.DigitalSignatures
             }
         }
 
-        /// <summary>Stages every *.dll and *.exe of the program folder that the filter accepts and was not seen before, then checks them.</summary>
+        /// <summary>Stages every *.dll and *.exe of the program folder and its subfolders that the filter accepts and was not seen before, then checks them.</summary>
         public void VerifyNativeModules(Func<string, bool> filter)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             List<string> modules;
             try
             {
-                modules = Directory.EnumerateFiles(folder, "*.dll").Concat(Directory.EnumerateFiles(folder, "*.exe")).ToList();
+                modules = Directory.EnumerateFiles(folder, "*.dll", SearchOption.AllDirectories).Concat(Directory.EnumerateFiles(folder, "*.exe", SearchOption.AllDirectories)).ToList();
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
