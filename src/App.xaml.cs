@@ -100,7 +100,6 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			if (level == DeviceMessageLevel.Error)
 			{
 				ReportMessageHelper.ShowReportMessagesWithConfirmationAndRemember(messageList, Application.Current.MainWindow, title, false, false, true, false, true);
-				ReportMessageHelper.ShowReportMessagesWithConfirmationAndRemember(messageList, Application.Current.MainWindow, title, false, false, true, false, true);
 				// Ends the process with exit code 0 once the message is closed. Nothing after this
 				// runs.
 				Environment.Exit(0);
