@@ -9,10 +9,5 @@ namespace Microsoft.Practices.ServiceLocation
         {
             get { return CommonServiceLocator.ServiceLocator.Current; }
         }
-
-        public static void SetLocatorProvider(ServiceLocatorProvider newProvider)
-        {
-            CommonServiceLocator.ServiceLocator.SetLocatorProvider(newProvider);
-        }
     }
 }
