@@ -94,16 +94,26 @@ namespace JaldeMex.Platform.DigitalSignatures
         /// <summary>Stages every *.dll and *.exe of the program folder and its subfolders that the filter accepts and was not seen before, then checks them.</summary>
         public void VerifyNativeModules(Func<string, bool> filter)
         {
-            string folder = AppDomain.CurrentDomain.BaseDirectory;
-            List<string> modules;
-            try
+            // A folder that cannot be listed is logged and skipped; the others are still checked.
+            var modules = new List<string>();
+            var folders = new Stack<string>();
+            folders.Push(AppDomain.CurrentDomain.BaseDirectory);
+            while (folders.Count > 0)
             {
-                modules = Directory.EnumerateFiles(folder, "*.dll", SearchOption.AllDirectories).Concat(Directory.EnumerateFiles(folder, "*.exe", SearchOption.AllDirectories)).ToList();
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
-            {
-                Log("Cannot list the program folder " + folder + ": " + ex.Message);
-                return;
+                string folder = folders.Pop();
+                try
+                {
+                    modules.AddRange(Directory.GetFiles(folder, "*.dll"));
+                    modules.AddRange(Directory.GetFiles(folder, "*.exe"));
+                    foreach (string subfolder in Directory.GetDirectories(folder))
+                    {
+                        folders.Push(subfolder);
+                    }
+                }
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    Log("Cannot list the folder " + folder + ": " + ex.Message);
+                }
             }
             foreach (string module in modules)
             {
