@@ -131,9 +131,26 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
             }
 
             Reset(reference, false);
-            HardwareConfiguration.Plc.Extensions.AddRange(root.Elements("Extension").Select(e => new DeviceObject((string)e.Attribute("reference"))));
+            Load(root);
             FullName = fullPath;
             return OpenFileResult.Successful;
+        }
+
+        // Takes the controller and extensions of a project's XML (as ToXml writes it).
+        public void Load(XElement root)
+        {
+            HardwareConfiguration = new HardwareConfiguration((string)root.Element("Controller").Attribute("reference"));
+            HardwareConfiguration.Plc.Extensions.AddRange(root.Elements("Extension").Select(e => new DeviceObject((string)e.Attribute("reference"))));
+            OnPropertyChanged(nameof(HardwareConfiguration));
+        }
+
+        public XElement ToXml()
+        {
+            var plc = HardwareConfiguration.Plc;
+            return new XElement(
+                "Project",
+                new XElement("Controller", new XAttribute("reference", plc.Cpu.Reference)),
+                plc.Extensions.Select(e => new XElement("Extension", new XAttribute("reference", e.Reference))));
         }
 
         public SaveProjectResult Save(string path)
@@ -157,14 +174,9 @@ namespace JaldeMex.Automation.SoMachineBasic.Entities
                 return SaveProjectResult.ReadOnly;
             }
 
-            var plc = HardwareConfiguration.Plc;
-            var document = new XDocument(new XElement(
-                "Project",
-                new XElement("Controller", new XAttribute("reference", plc.Cpu.Reference)),
-                plc.Extensions.Select(e => new XElement("Extension", new XAttribute("reference", e.Reference)))));
             try
             {
-                document.Save(path);
+                new XDocument(ToXml()).Save(path);
             }
             catch (Exception e) when (e is UnauthorizedAccessException || e is IOException)
             {

@@ -88,6 +88,12 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
             }
         }
 
+        public static string msgNothingToUpload {
+            get {
+                return ResourceManager.GetString("msgNothingToUpload", resourceCulture);
+            }
+        }
+
         public static string msgSaveChanges {
             get {
                 return ResourceManager.GetString("msgSaveChanges", resourceCulture);

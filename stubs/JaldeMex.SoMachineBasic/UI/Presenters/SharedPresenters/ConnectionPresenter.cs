@@ -1,4 +1,5 @@
 // Stand-in for the rest of the application: ConnectionPresenter, connects to the simulator, runs and stops it and handles the online changes of rungs.
+using System.Xml.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
@@ -12,6 +13,9 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
     public class ConnectionPresenter
     {
         private readonly ILogger _logger = LoggerManager.Get("Connection");
+
+        // The project held by the controller (the simulator), as its XML; null until a download.
+        private XElement _controllerProject;
 
         public static ConnectionPresenter Instance { get; } = new ConnectionPresenter();
 
@@ -47,13 +51,26 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
 
         public void Download()
         {
+            _controllerProject = SoMachineBasicContext.Instance.CurrentProject.ToXml();
             ApplicationContext.ConnectedAndSync = true;
             ApplicationContext.CanEditProgram = true;
             _logger.LogInfo("Project {0} downloaded", SoMachineBasicContext.Instance.CurrentProject.Name);
         }
 
+        // Replaces the current project's content with the one in the controller; the run state stays the controller's.
         public void Upload()
         {
+            if (_controllerProject == null)
+            {
+                MainController.AttachedView.Display(LocalizationResources.msgNothingToUpload, LocalizationResources.dlgQuestionTitle, InformationLevel.Warning);
+                return;
+            }
+
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            var state = project.HardwareConfiguration.Plc.Cpu.State;
+            project.Load(_controllerProject);
+            project.HardwareConfiguration.Plc.Cpu.State = state;
+            project.IsDirty = true;
             ApplicationContext.ConnectedAndSync = true;
             _logger.LogInfo("Application uploaded");
         }
