@@ -1,10 +1,13 @@
 // Stand-in for the rest of the application: ModuleEditorView, the hardware editor: lists the extensions of the project and adds one.
+using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
+using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
 {
@@ -69,11 +72,20 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleEditor
             return _devices.SelectedItem as string;
         }
 
+        // Adds the typed extension as one undo step.
         private void ApplyChanges()
         {
-            var project = SoMachineBasicContext.Instance.CurrentProject;
-            project.HardwareConfiguration.Plc.Extensions.Add(new DeviceObject(_newExtension.Text.Trim()));
+            var extensions = SoMachineBasicContext.Instance.CurrentProject.HardwareConfiguration.Plc.Extensions;
+            var added = new DeviceObject(_newExtension.Text.Trim());
             _newExtension.Clear();
+            Change(() => extensions.Add(added));
+            ServiceLocator.Current.GetInstance<IUndoManager>().Add(() => Change(() => extensions.Remove(added)), () => Change(() => extensions.Add(added)));
+        }
+
+        private void Change(Action change)
+        {
+            var project = SoMachineBasicContext.Instance.CurrentProject;
+            change();
             project.IsDirty = true;
             _devices.ItemsSource = project.HardwareConfiguration.Plc.Extensions.Select(x => x.Reference).ToList();
         }

@@ -8,6 +8,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Events.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace
 {
@@ -118,9 +119,19 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWork
             }
         }
 
+        // Applies the rung edits as one undo step.
         private void ApplyAll()
         {
-            _appliedAddress = Rung.SelectedAddress;
+            var before = _appliedAddress;
+            var after = Rung.SelectedAddress;
+            Apply(after);
+            ServiceLocator.Current.GetInstance<IUndoManager>().Add(() => Apply(before), () => Apply(after));
+        }
+
+        private void Apply(string address)
+        {
+            _appliedAddress = address;
+            Rung.SelectedAddress = address;
             SoMachineBasicContext.Instance.CurrentProject.IsDirty = true;
             Dirty = false;
         }

@@ -2,10 +2,12 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
+using Microsoft.Practices.ServiceLocation;
 using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
+using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties
 {
@@ -39,14 +41,29 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProperties
 
         public ICommand CancelCommand { get; private set; }
 
+        // A changed controller reference is one undo step.
         private void Apply()
         {
+            var cpu = Project.HardwareConfiguration.Plc.Cpu;
+            var before = cpu.Reference;
             var status = ProjectHelper.ChangeDeviceType(ControllerReference);
             if (status != FoundDeviceStatus.FoundSuccessful)
             {
                 MessageBox.Show(status + ": " + ControllerReference, "Properties", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
+            else
+            {
+                var after = cpu.Reference;
+                ServiceLocator.Current.GetInstance<IUndoManager>().Add(() => SetReference(cpu, before), () => SetReference(cpu, after));
+            }
 
+            ControllerReference = Project.HardwareConfiguration.Plc.Cpu.Reference;
+        }
+
+        private void SetReference(Cpu cpu, string reference)
+        {
+            cpu.Reference = reference;
+            Project.IsDirty = true;
             ControllerReference = Project.HardwareConfiguration.Plc.Cpu.Reference;
         }
 

@@ -22,6 +22,7 @@ using JaldeMex.Automation.SoMachineBasic.Entities.Program;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Common;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
+using JaldeMex.CustomerSoftware.IdqsFoundations.Undo;
 using Timer = System.Timers.Timer;
 
 namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
@@ -363,26 +364,28 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
             }
         }
 
-        // Undo, redo and the clipboard act on the text box in edition; pending changes of a
-        // view must be applied or cancelled first.
+        // Undo, redo and the clipboard act on the text box in edition, undo and redo outside one
+        // on the project's edits; pending changes of a view must be applied or cancelled first.
         public void UndoCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = EditedTextBox() != null && EditedTextBox().CanUndo;
+            e.CanExecute = EditedTextBox() != null ? EditedTextBox().CanUndo : ProjectUndo()?.CanUndo == true;
         }
 
         public void UndoExecute(object sender, ExecutedRoutedEventArgs e)
         {
             EditedTextBox()?.Undo();
+            ProjectUndo()?.Undo();
         }
 
         public void RedoCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = EditedTextBox() != null && EditedTextBox().CanRedo;
+            e.CanExecute = EditedTextBox() != null ? EditedTextBox().CanRedo : ProjectUndo()?.CanRedo == true;
         }
 
         public void RedoExecute(object sender, ExecutedRoutedEventArgs e)
         {
             EditedTextBox()?.Redo();
+            ProjectUndo()?.Redo();
         }
 
         public void CopyCanExecute(object sender, CanExecuteRoutedEventArgs e)
@@ -473,6 +476,11 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
         private TextBox EditedTextBox()
         {
             return _textBoxEditing && !_configurationCancelable ? Keyboard.FocusedElement as TextBox : null;
+        }
+
+        private IUndoManager ProjectUndo()
+        {
+            return _textBoxEditing || _configurationCancelable ? null : ServiceLocator.Current.GetInstance<IUndoManager>();
         }
 
         private ICommand Command(string name, Action execute, Func<bool> canExecute)
