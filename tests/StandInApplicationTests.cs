@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
 using CommonServiceLocator;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
+using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
@@ -12,8 +15,8 @@ using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
 {
-    // The window's Undo and Redo handlers take WPF types, so the undo test stops at the undo manager they call
-    // outside a text box.
+    // The window's Undo, Redo and Save handlers take WPF types, so these tests stop one step short of them: at the
+    // undo manager they call outside a text box, and at the close prompt, which saves through the same path as Save.
     public class StandInApplicationTests
     {
         [Fact]
@@ -57,6 +60,47 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
             undo.Redo();
             Assert.Equal("%I0.2", rung.SelectedAddress);
             Assert.False(undo.CanRedo);
+        }
+
+        [Fact]
+        public void SavingAProjectWithoutFileAsksForItsName()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".smbp");
+            var view = new AnsweringView(file);
+            var presenter = new MainPresenter { AttachedView = view.View };
+            presenter.NewProject();
+            try
+            {
+                Assert.True(presenter.CloseExecuteFromOutside(null, EventArgs.Empty));
+                Assert.Contains("GetNewProjectFullName", view.Calls);
+                Assert.Equal(file, presenter.CurrentProject.FullName);
+                Assert.False(presenter.CurrentProject.IsDirty);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Answers Yes to the save prompt and gives the file name asked for.
+        /// </summary>
+        private sealed class AnsweringView : RecordingView
+        {
+            private readonly string _file;
+
+            public AnsweringView(string file)
+            {
+                _file = file;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var reply = base.Invoke(msg);
+                var call = (IMethodCallMessage)msg;
+                var answer = call.MethodName == "Ask" ? QuestionResponses.Yes : call.MethodName == "GetNewProjectFullName" ? (object)_file : null;
+                return answer == null ? reply : new ReturnMessage(answer, null, 0, call.LogicalCallContext, call);
+            }
         }
 
         private sealed class Services : ServiceLocatorImplBase

@@ -497,7 +497,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main
 
         private bool CanSave()
         {
-            return !ApplicationContext.OperationInProgress && !CurrentProject.IsDefaultProject;
+            return !ApplicationContext.OperationInProgress && (!CurrentProject.IsDefaultProject || CurrentProject.IsDirty);
         }
 
         // Saves to the project file and tells ProjectSaved; a busy application saves nothing.
