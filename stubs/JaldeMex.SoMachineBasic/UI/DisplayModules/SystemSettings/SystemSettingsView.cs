@@ -1,6 +1,7 @@
 // Stand-in for the rest of the application: SystemSettingsView, the system settings in a popup: the library verification level.
 using System.Windows;
 using System.Windows.Controls;
+using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.UI.Controls;
 using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
@@ -19,6 +20,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.SystemSettings
             var ok = ViewBuilder.Button(LocalizationResources.lblOk, () =>
             {
                 UserSettings.Instance.DllVerifierLevel = (string)level.SelectedItem;
+                UserDataHelper.SaveUserSettings();
                 popup.Close();
             });
             var cancel = ViewBuilder.Button(LocalizationResources.lblCancel, popup.Close);
