@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -6,6 +7,7 @@ using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.Entities.PLCObjects.DeviceEntities;
 using JaldeMex.Automation.SoMachineBasic.MainApplication.SmbServiceDuplex;
+using JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters;
 using Xunit;
 
 namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
@@ -75,6 +77,24 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
                     context.OperationInProgress = false;
                 }
                 Assert.Equal(ProjectState.Idle, session.CallBack.GetProjectState());
+            }
+        }
+
+        [Fact]
+        public void ControllerOperationAnswersBusyWhileItRunsAndShowsItsProgress()
+        {
+            using (var session = new LauncherSession())
+            {
+                // With no simulator running, connect and compile tells the user while the operation still runs.
+                var context = SoMachineBasicContext.Instance.ApplicationContext;
+                var seen = new List<string>();
+                session.View.OnCall = name => seen.Add(session.CallBack.GetProjectState() + " " + context.HasProgressStatus);
+                ConnectionPresenter.Instance.MainController = session.Presenter;
+                session.Presenter.CallConnectAndCompileCommand.Execute(null);
+
+                Assert.Equal(new[] { "Busy True" }, seen);
+                Assert.Equal(ProjectState.Idle, session.CallBack.GetProjectState());
+                Assert.False(context.HasProgressStatus);
             }
         }
 

@@ -47,6 +47,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
     {
         public readonly List<string> Calls = new List<string>();
 
+        // Runs at each call, while the presenter waits on the view.
+        public Action<string> OnCall;
+
         public RecordingView() : base(typeof(IMainView))
         {
         }
@@ -60,6 +63,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
             {
                 Calls.Add(call.MethodName);
             }
+            OnCall?.Invoke(call.MethodName);
             var returnType = ((MethodInfo)call.MethodBase).ReturnType;
             var result = returnType != typeof(void) && returnType.IsValueType ? Activator.CreateInstance(returnType) : null;
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);

@@ -12,6 +12,14 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         {
             Context.ApplicationContext.PropertyChanged += (s, e) => OnPropertyChanged();
             Context.PropertyChanged += (s, e) => OnPropertyChanged();
+            Context.CurrentProject.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Project.HardwareConfiguration))
+                {
+                    FollowController();
+                }
+            };
+            FollowController();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -46,6 +54,13 @@ namespace JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main
         private static SoMachineBasicContext Context
         {
             get { return SoMachineBasicContext.Instance; }
+        }
+
+        // New, open and upload give the project another controller, whose run state is followed from then on.
+        private void FollowController()
+        {
+            Context.CurrentProject.HardwareConfiguration.Plc.Cpu.PropertyChanged += (s, e) => OnPropertyChanged();
+            OnPropertyChanged();
         }
 
         // Every property follows the context, so all of them are told at each change.

@@ -1,4 +1,5 @@
 // Stand-in for the rest of the application: ConnectionPresenter, connects to the simulator, runs and stops it and handles the online changes of rungs.
+using System;
 using System.Xml.Linq;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleProgramWorkspace;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.Log;
@@ -28,8 +29,24 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
             get { return SoMachineBasicContext.Instance.ApplicationContext; }
         }
 
-        // The simulator is the only controller this stand-in can reach.
+        // Connect and compile, download and upload show as the running operation until they end.
         public void ConnectAndCompile()
+        {
+            RunOperation("Connecting and compiling", ConnectToSimulator);
+        }
+
+        public void Download()
+        {
+            RunOperation("Downloading", DownloadProject);
+        }
+
+        public void Upload()
+        {
+            RunOperation("Uploading", UploadProject);
+        }
+
+        // The simulator is the only controller this stand-in can reach.
+        private void ConnectToSimulator()
         {
             if (!ApplicationContext.IsSimuLaunched)
             {
@@ -49,7 +66,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
             _logger.LogInfo("Disconnected");
         }
 
-        public void Download()
+        private void DownloadProject()
         {
             _controllerProject = SoMachineBasicContext.Instance.CurrentProject.ToXml();
             ApplicationContext.ConnectedAndSync = true;
@@ -58,7 +75,7 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
         }
 
         // Replaces the current project's content with the one in the controller; the run state stays the controller's.
-        public void Upload()
+        private void UploadProject()
         {
             if (_controllerProject == null)
             {
@@ -73,6 +90,27 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.Presenters.SharedPresenters
             project.IsDirty = true;
             ApplicationContext.ConnectedAndSync = true;
             _logger.LogInfo("Application uploaded");
+        }
+
+        // The application is busy while the operation runs, and its progress is cleared whatever the end.
+        private void RunOperation(string libelle, Action operation)
+        {
+            ApplicationContext.ProgressLibelle = libelle;
+            ApplicationContext.ProgressValue = 0;
+            ApplicationContext.HasProgressStatus = true;
+            ApplicationContext.OperationInProgress = true;
+            try
+            {
+                operation();
+                ApplicationContext.ProgressValue = 100;
+            }
+            finally
+            {
+                ApplicationContext.OperationInProgress = false;
+                ApplicationContext.HasProgressStatus = false;
+                ApplicationContext.ProgressValue = 0;
+                ApplicationContext.ProgressLibelle = string.Empty;
+            }
         }
 
         public void SetControllerState(ControllerState state)
