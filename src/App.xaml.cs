@@ -164,9 +164,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			try
 			{
 				// Parsed only to check that the XML is a valid RSA key. The provider itself is not
-				// kept.
-				RSACryptoServiceProvider rsacryptoServiceProvider = new RSACryptoServiceProvider();
-				rsacryptoServiceProvider.FromXmlString(publicKey);
+				// kept: it is disposed at once.
+				using (RSACryptoServiceProvider rsacryptoServiceProvider = new RSACryptoServiceProvider())
+				{
+					rsacryptoServiceProvider.FromXmlString(publicKey);
+				}
 			}
 			catch (Exception)
 			{
@@ -234,8 +236,21 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 		/// </summary>
 		private void UpdateCppDllCheck(object state)
 		{
-			this.PollLoadedAssemblies();
-			this._digitalSignatureService.VerifyNativeModules((string filename) => this.additionalNativeFilesToCheck.Contains(Path.GetFileName(filename), StringComparer.InvariantCultureIgnoreCase));
+			// One pass at a time: a tick that comes while the previous pass still runs, e.g. behind
+			// a popup, is skipped.
+			if (!Monitor.TryEnter(this.additionalNativeFilesToCheck))
+			{
+				return;
+			}
+			try
+			{
+				this.PollLoadedAssemblies();
+				this._digitalSignatureService.VerifyNativeModules((string filename) => this.additionalNativeFilesToCheck.Contains(Path.GetFileName(filename), StringComparer.InvariantCultureIgnoreCase));
+			}
+			finally
+			{
+				Monitor.Exit(this.additionalNativeFilesToCheck);
+			}
 		}
 
 		/// Initializes some elements of the application
@@ -379,6 +394,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			};
 			this._worker.RunWorkerCompleted += delegate(object s2, RunWorkerCompletedEventArgs e2)
 			{
+				// No window opens over services that failed to initialize.
+				if (e2.Error != null)
+				{
+					throw new InvalidOperationException("The application services could not be initialized.", e2.Error);
+				}
 				ShellWindowSample shellWindowSample = new ShellWindowSample();
 				Application.Current.MainWindow = shellWindowSample;
 				// Lets pending dispatcher work down to ApplicationIdle priority run before the end
@@ -574,10 +594,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			// Changes only the message and keeps the current value. The percentage goes through
 			// ReportProgress.
 			this._splashScreenViewModel.ProgressInfo.UpdateProgress(this._splashScreenViewModel.ProgressInfo.ValueCompleted, message);
-			// Integer arithmetic: with maxSteps 10 and currentStep 3 this gives 50 / 10 * 3 + 8 =
-			// 23. For steps up to maxSteps (when maxSteps is 50 or less) it stays between 8 and
-			// 58. maxSteps must not be zero.
-			int num = 50 / maxSteps * currentStep + 8;
+			// Integer arithmetic: with maxSteps 10 and currentStep 3 this gives 50 * 3 / 10 + 8 =
+			// 23. For steps up to maxSteps it stays between 8 and 58. maxSteps must not be zero.
+			int num = 50 * currentStep / maxSteps + 8;
 			this._worker.ReportProgress(num);
 		}
 
@@ -605,7 +624,10 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			// IDisposable.
 			if (!this._disposed)
 			{
-				this._digitalSignatureService.Dispose();
+				if (this._digitalSignatureService != null)
+				{
+					this._digitalSignatureService.Dispose();
+				}
                 var asyncCodeGeneratorService = ServiceLocator.Current.GetInstance<JaldeMex.Automation.SoMachineBasic.CodeGeneratorService.IAsyncCodeGeneratorService>();
 				((IDisposable)asyncCodeGeneratorService).Dispose();
                 var applicationActivationService = ServiceLocator.Current.GetInstance<IApplicationActivationService>();
@@ -619,8 +641,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 		/// </summary>
 		public void Dispose()
 		{
-			// CppDllCheckTimer gets initialized during OnStartup()
-			this._cppDllCheckTimer.Dispose();
+			// CppDllCheckTimer gets initialized at the end of the start, so an exit before that has none.
+			if (this._cppDllCheckTimer != null)
+			{
+				this._cppDllCheckTimer.Dispose();
+			}
 			// The timer is disposed before the signature service its callback uses.
 			this.Dispose(true);
 			GC.SuppressFinalize(this);
