@@ -422,14 +422,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
         }
 
         /// <summary>
-        /// A null default for a CornerRadius value type cannot be used by the property system, so
-        /// registering this property fails when the class is initialized rather than at the first
-        /// use.
+        /// The default is a zero CornerRadius: a value type cannot default to null.
         /// </summary>
         public static readonly DependencyProperty SelectiveCornerRadiusProperty = DependencyProperty.RegisterAttached("SelectiveCornerRadius",
             typeof(CornerRadius),
             typeof(ControlExtensions),
-            new PropertyMetadata(null));
+            new PropertyMetadata(new CornerRadius(0, 0, 0, 0)));
 
         public static CornerRadius GetSelectiveCornerRadius(DependencyObject obj)
         {
@@ -1075,9 +1073,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
         }
 
         /// <summary>
-        /// Only acts on a Window. Because the hook is attached in SourceInitialized, the value must
-        /// be set before the window is shown; setting it to false after the handle exists attaches
-        /// a handler that never fires.
+        /// Only acts on a Window. The hook is attached in SourceInitialized, or at once when the
+        /// window already has its handle, and removed when the value turns back to true.
         /// </summary>
         private static void OnIsDraggableChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -1092,10 +1089,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
                     // consecutive false values cannot happen because the property system only
                     // raises the callback on an actual change.
                     window.SourceInitialized += OnWindowSourceInitialized;
+                    (PresentationSource.FromVisual(window) as HwndSource)?.AddHook(WndProc);
                 }
                 else
                 {
                     window.SourceInitialized -= OnWindowSourceInitialized;
+                    (PresentationSource.FromVisual(window) as HwndSource)?.RemoveHook(WndProc);
                 }
             }
         }
@@ -1111,9 +1110,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
             WindowInteropHelper windowInteropHelper = new WindowInteropHelper(window);
             IntPtr windowHandle = windowInteropHelper.Handle;
             HwndSource hwndSource = HwndSource.FromHwnd(windowHandle);
-            // The hook lives as long as the HwndSource; turning IsDraggable back on later only
-            // detaches the SourceInitialized handler, so a window whose source was already
-            // initialized keeps blocking moves.
+            // The hook lives as long as the HwndSource, or until IsDraggable turns back on.
             hwndSource.AddHook(WndProc);
         }
 

@@ -247,6 +247,12 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Shell
         /// <param name="e">All events that are associated with the Selector and ListBox classes are internally raised as routed events which use the bubbling strategy.</param>
         private void OnAvailableTasksSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // A selection inside a task's content bubbles up here too; only the tab strip's own counts.
+            if (e.OriginalSource != sender)
+            {
+                return;
+            }
+
             this._availableTasksCollectionView = CollectionViewSource.GetDefaultView(this.tabControlAvailableTasks.ItemsSource);
             // With IsSynchronizedWithCurrentItem set, the view's current item already follows the
             // new tab, so this is the task being switched to.
