@@ -49,22 +49,20 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     return "Hardware";
 
                 // The selected node's reference is matched against each configured extension with
-                // Contains, not with equality. The first extension whose reference is a substring
-                // of the node's reference wins. For example, a node reference "ABC-01" matches an
-                // extension "ABC", so the order of Extensions decides the result when several
-                // references overlap.
+                // equality, so an extension "ABC" listed earlier does not take the help of a
+                // selected "ABC-01".
                 case ModuleHardwareTreeItemType.Extension:
                     
                 foreach (var extension in _mainPresenter.CurrentProject.HardwareConfiguration.Plc.Extensions)
                 {
-                    if (hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference.Contains(extension.Reference))
+                    if (hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference == extension.Reference)
                     {
                         return extension.Reference;
                     }
                 }
 
-                // Reached when no configured extension reference occurs in the selected node's
-                // reference, including when Extensions is empty.
+                // Reached when no configured extension has the selected node's reference, including
+                // when Extensions is empty.
                 return "Hardware";
                 // The key depends on the parent node. An extension parent is resolved through the
                 // catalogue to a TM2 or TM3 section. A cartridge parent of either kind resolves to

@@ -253,6 +253,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             // The caller's session id is passed so the gateway manager is started in the same
             // Windows session as this window.
             gatewayManagerSpyServiceClient.StartGatewayManagerIfNotRunning(Process.GetCurrentProcess().SessionId);
+            gatewayManagerSpyServiceClient.Close();
         }
 
         #endregion
@@ -307,8 +308,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             base.OnClosing(e);
 
             // The launcher is notified only when this instance was started by it, as shown by a
-            // non-empty launcher id. The notice is sent even if a closing handler set e.Cancel.
-            if (GlobalSettings.SoMachineOneLauncherId != Guid.Empty)
+            // non-empty launcher id, and no closing handler set e.Cancel.
+            if (!e.Cancel && GlobalSettings.SoMachineOneLauncherId != Guid.Empty)
             {
                 _gatewayDuplexCallBack.NotifyClientShutDown();
             }

@@ -129,7 +129,10 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 								// always forwarded.
 								if (!_mainPresenter.ApplicationContext.IsConnected || _mainPresenter.ApplicationContext.CanEditProgram)
 								{
-									containerView.Presenter.ExternKeyCommand(e);
+									if (containerView.Presenter != null)
+									{
+										containerView.Presenter.ExternKeyCommand(e);
+									}
 								}
 							}
 
@@ -476,8 +479,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 			{
 				return QuestionResponses.No;
 			}
-			// Every answer other than Yes or No, including Cancel and closing the dialog, is
-			// returned as Ok. Callers cannot tell OK from Cancel.
+			// Cancel comes back as Cancel, OK as Ok.
+			if (answer == DialogButtonResult.Cancel)
+			{
+				return QuestionResponses.Cancel;
+			}
 			return QuestionResponses.Ok;
 		}
 

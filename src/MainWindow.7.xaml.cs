@@ -462,7 +462,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
 
                         // A null ActiveSource means no keyboard source is active. In that case the
                         // key is not passed to the modules.
-                        if (viewProgramWorkspace != null && Keyboard.PrimaryDevice.ActiveSource != null)
+                        if (viewProgramWorkspace != null && viewProgramWorkspace.Presenter != null && Keyboard.PrimaryDevice.ActiveSource != null)
                         {
                             // While connected, the program workspace only gets keys if online
                             // program editing is allowed. The source editor below receives them
