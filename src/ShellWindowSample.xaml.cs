@@ -437,6 +437,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
         {
             var proxy = new GatewayManagerSpyServiceReference.GatewayManagerSpyServiceClient();
             proxy.StartGatewayManagerIfNotRunning(Process.GetCurrentProcess().SessionId);
+            proxy.Close();
         }
 
         /// <summary>
@@ -855,10 +856,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             }
             _clipboardListener.StopListening();
             base.OnClosing(e);
-            if (GlobalSettings.SoMachineOneLauncherId != Guid.Empty)
+            if (e.Cancel)
             {
-                // The launcher is told about the shutdown after base processing. This runs even if
-                // a handler set e.Cancel.
+                // The window stays open, so it follows the clipboard again.
+                _clipboardListener.StartListening();
+            }
+            else if (GlobalSettings.SoMachineOneLauncherId != Guid.Empty)
+            {
+                // The launcher is told about the shutdown after base processing, once no handler
+                // cancelled it.
                 _gatewayDuplexCallBack.NotifyClientShutDown();
             }
         }
@@ -915,7 +921,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                             var programView = view.Module as ModuleProgramWorkspaceView;
                             // Keys are forwarded only while the keyboard has an active
                             // presentation source.
-                            if (programView != null && Keyboard.PrimaryDevice.ActiveSource != null)
+                            if (programView != null && programView.Presenter != null && Keyboard.PrimaryDevice.ActiveSource != null)
                             {
                                 // Keys reach the editors only when offline or when the connected
                                 // context allows program editing.
@@ -1291,10 +1297,9 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // Find the extension in extensions
                     foreach (DeviceObject deviceObject in _mainPresenter.CurrentProject.HardwareConfiguration.Plc.Extensions)
                     {
-                        // A substring match: the first extension whose reference is contained in
-                        // the tree item's reference wins. With no match, the generic "Hardware"
-                        // section is used.
-                        if (hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference.Contains(deviceObject.Reference))
+                        // The extension with the tree item's reference. With no match, the generic
+                        // "Hardware" section is used.
+                        if (hardwareTreeItemViewModel.HardwareDeviceViewModel.DeviceObject.Reference == deviceObject.Reference)
                         {
                             return deviceObject.Reference;
                         }
@@ -2772,8 +2777,8 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                                 responses |= QuestionResponses.Cancel;
                             }
 
-                            var dialogResult = this.Ask("TraceSaveBeforeClosing",
-                                                        "TraceSaveBeforeClosingTitle",
+                            var dialogResult = this.Ask(LocalizationResources.TraceSaveBeforeClosing,
+                                                        LocalizationResources.TraceSaveBeforeClosingTitle,
                                                         InformationLevel.Question, responses);
 
                             switch (dialogResult)
@@ -2801,7 +2806,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                             _traceViewPopupWindows.WindowState = WindowState.Normal;
                         }
 
-                        var dialogResult = this.Ask("TraceSaveBeforeClosing", "TraceSaveBeforeClosingTitle", InformationLevel.Question, QuestionResponses.Yes | QuestionResponses.No);
+                        var dialogResult = this.Ask(LocalizationResources.TraceSaveBeforeClosing, LocalizationResources.TraceSaveBeforeClosingTitle, InformationLevel.Question, QuestionResponses.Yes | QuestionResponses.No);
 
                         if (dialogResult == QuestionResponses.Yes)
                         {

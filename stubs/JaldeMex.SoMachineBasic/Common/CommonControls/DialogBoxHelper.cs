@@ -2,7 +2,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using JaldeMex.Automation.SoMachineBasic.Common.CommonCore.UserNotification;
-using JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources;
 using JaldeMex.CustomerSoftware.Pace.ShellToolkit.Controls.DialogBox;
 
 namespace JaldeMex.Automation.SoMachineBasic.Common.CommonControls
@@ -24,11 +23,10 @@ namespace JaldeMex.Automation.SoMachineBasic.Common.CommonControls
         }
 
         // Offers Yes/No, with Cancel when asked; closing the dialog answers Cancel when offered, else No.
-        // A message or title that is a resource key shows the resource's text.
         public static QuestionResponses Ask(string message, string title, QuestionResponses possibleResponses, Window owner)
         {
             var withCancel = (possibleResponses & QuestionResponses.Cancel) != 0;
-            var result = MessageBox.Show(owner, LocalizationResources.ResourceManager.GetString(message) ?? message, LocalizationResources.ResourceManager.GetString(title) ?? title, withCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo, MessageBoxImage.Question);
+            var result = MessageBox.Show(owner, message, title, withCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo, MessageBoxImage.Question);
             if (result == MessageBoxResult.Yes)
             {
                 return QuestionResponses.Yes;

@@ -106,6 +106,18 @@ namespace JaldeMex.Automation.SoMachineBasic.UI.DisplayModules.Resources {
             }
         }
 
+        public static string TraceSaveBeforeClosing {
+            get {
+                return ResourceManager.GetString("TraceSaveBeforeClosing", resourceCulture);
+            }
+        }
+
+        public static string TraceSaveBeforeClosingTitle {
+            get {
+                return ResourceManager.GetString("TraceSaveBeforeClosingTitle", resourceCulture);
+            }
+        }
+
         public static string TraceWindowTitle {
             get {
                 return ResourceManager.GetString("TraceWindowTitle", resourceCulture);
