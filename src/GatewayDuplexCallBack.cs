@@ -56,7 +56,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 _mainPresenter.ProjectSaved += ProjectSaved;
                 // Only a change of IsDirty to true is reported; clearing the flag sends nothing.
                 // The handler stays on the project instance that is current at this point.
-                _mainPresenter.CurrentProject.PropertyChanged += (s, e) => { if ((e.PropertyName == "IsDirty") && _mainPresenter.CurrentProject.IsDirty) ProjectDirty(); };
+                _mainPresenter.CurrentProject.PropertyChanged += ProjectPropertyChanged;
                 _currentProcessId = Process.GetCurrentProcess().Id;
                 // InstanceContext(this) makes this object the callback target, so the gateway's
                 // requests arrive at the ISmbServiceDuplexCallback members below.
@@ -386,6 +386,11 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
             }
         }
 
+        private void ProjectPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if ((e.PropertyName == "IsDirty") && _mainPresenter.CurrentProject.IsDirty) ProjectDirty();
+        }
+
         /// <summary>
         /// Runs on every change of the project to dirty.
         /// </summary>
@@ -442,7 +447,15 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                 if (disposing)
                 {
                     if (_mainPresenter != null)
+                    {
                         _mainPresenter.ProjectSaved -= ProjectSaved;
+                        _mainPresenter.CurrentProject.PropertyChanged -= ProjectPropertyChanged;
+                    }
+                    // The heartbeat stops and the channel to the gateway is released.
+                    if (_heartBeatTimer != null)
+                        _heartBeatTimer.Dispose();
+                    if (_serviceDuplex != null)
+                        _serviceDuplex.Abort();
                 }
                 _isDisposed = true;
             }

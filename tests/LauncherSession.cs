@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,7 +8,6 @@ using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
 using System.Threading;
 using JaldeMex.Automation.SoMachineBasic.Business.Controllers.Main;
-using JaldeMex.Automation.SoMachineBasic.Entities;
 using JaldeMex.Automation.SoMachineBasic.GatewayStandIn;
 using JaldeMex.Automation.SoMachineBasic.UI.Presenters.Main;
 using Xunit;
@@ -129,24 +127,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication.Tests
 
         public void Dispose()
         {
-            // The heartbeat timer is static and the duplex client is never closed by the program: both are stopped
-            // here so that no session reaches into the next one.
-            var timer = (System.Timers.Timer)typeof(GatewayDuplexCallBack).GetField("_heartBeatTimer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            timer?.Dispose();
-            var client = (ICommunicationObject)typeof(GatewayDuplexCallBack).GetField("_serviceDuplex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CallBack);
-            client.Abort();
             CallBack.Dispose();
-            // The program has one callback for its whole life, listening to the one project; each session here has
-            // its own, so it leaves the project's listeners as it found them.
-            var project = Presenter.CurrentProject;
-            var listeners = (PropertyChangedEventHandler)typeof(Project).GetField("PropertyChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(project);
-            foreach (var listener in listeners?.GetInvocationList() ?? new Delegate[0])
-            {
-                if (listener.Target == CallBack)
-                {
-                    project.PropertyChanged -= (PropertyChangedEventHandler)listener;
-                }
-            }
             _host.Abort();
             foreach (var file in Directory.GetFiles(Folder))
             {
