@@ -454,8 +454,7 @@ namespace JaldeMex.Automation.SoMachineBasic.MainApplication
                     // The heartbeat stops and the channel to the gateway is released.
                     if (_heartBeatTimer != null)
                         _heartBeatTimer.Dispose();
-                    if (_serviceDuplex != null)
-                        _serviceDuplex.Abort();
+                    _serviceDuplex.Abort();
                 }
                 _isDisposed = true;
             }
